@@ -1,0 +1,1062 @@
+using System;
+using System.ComponentModel;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using App.Startup;
+using App.Strings;
+
+namespace VirtualMicrophoneApplication
+{
+    public partial class FormMain : Form
+    {
+        private static int BuffInouteSampleCount = (1024);
+        private bool mFirstPaint = false;
+        private string mWindowText = "";
+        private long mLastScriptFileLastModificationDateTime = 0;
+        private int mCurrentPosition = 0;
+        private double mDBs = 0;
+        private ConnectionMode mConnectionMode;
+        private bool mInPlayMode;
+        private bool mPlayMode;
+        private SynchronizationContext? mSynchronizationContext = null;
+        private NativeAudio.StatusCallback mStatusCallback;
+        private NativeAudio.ProgressCallback mProgressCallback;
+        private IContainer? components = null;
+
+        private GroupBox mGroupBoxDevice;
+        private GroupBox mGroupBoxSource;
+        private ComboBox mComboAudioPlayDevice;
+        private Label mLabelPlayDevice;
+        private Button mButtonStartStop;
+        private MenuStrip mMenuStrip;
+        private ToolStripMenuItem mMenuItemFile;
+        private ToolStripMenuItem mMenuItemStart;
+        private ToolStripMenuItem mMenuItemStop;
+        private ToolStripSeparator mMenuSeparator1;
+        private ToolStripMenuItem mMenuItemSettings;
+        private ToolStripMenuItem mMenuItem1;
+        private ToolStripMenuItem mMenuItem2;
+        private ToolStripMenuItem mMenuItem3;
+        private ToolStripMenuItem mMenuItem4;
+        private ToolStripMenuItem mMenuItem5;
+        private ToolStripMenuItem mMenuItem6;
+        private ToolStripMenuItem mMenuItem7;
+        private ToolStripSeparator mMenuSeparator2;
+        private ToolStripMenuItem mMenuItem8;
+        private ToolStripSeparator mMenuSeparator3;
+        private ToolStripMenuItem mMenuItem9;
+        private ToolStripMenuItem mMenuItem10;
+        private ToolStripMenuItem mMenuItem11;
+        private ToolStripSeparator mMenuSeparator4;
+        private ToolStripMenuItem mMenuItem12;
+        private ToolStripMenuItem mMenuItem13;
+        private ToolStripMenuItem mMenuItem14;
+        private ToolStripSeparator mMenuSeparator5;
+        private ToolStripMenuItem mMenuItem15;
+        private ToolStripMenuItem mMenuItem16;
+        private ToolStripMenuItem mMenuItem17;
+        private ToolStripMenuItem mMenuItem18;
+        private ToolStripMenuItem mMenuItem19;
+        private ToolStripMenuItem mMenuItem20;
+        private ToolStripMenuItem mMenuItem21;
+        private ToolStripMenuItem mMenuItem22;
+        private ToolStripMenuItem mMenuItem23;
+        private ToolStripMenuItem mMenuItem24;
+        private ToolStripMenuItem mMenuItem25;
+        private ToolStripMenuItem mMenuItem26;
+        private ToolStripMenuItem mMenuItem27;
+        private ToolStrip mToolStrip;
+        private ToolStripButton mToolButtonStart;
+        private ToolStripButton mToolButtonStop;
+        private ToolStripSeparator mToolSeparator1;
+        private ToolStripButton mToolButton3;
+        private ToolStripButton mToolButton4;
+        private ToolStripButton mToolButton5;
+        private StatusStrip mStatusStrip;
+        private Label mLabelStatus;
+        private ImageList mMenuImageList16;
+        private ImageList mMenuImageList24;
+        private ImageList mMenuImageList32;
+        private ImageList mToolMenuImageList16;
+        private ImageList mToolMenuImageList24;
+        private ImageList mToolMenuImageList32;
+        private ImageList mToolbarImageList32;
+        private ImageList mToolbarImageList48;
+        private ImageList mToolbarImageList64;
+        private ImageList mHelpMenuImageList16;
+        private ImageList mHelpMenuImageList24;
+        private ImageList mHelpMenuImageList32;
+        private ToolStripButton mToolButton2;
+        private ToolStripSeparator mToolSeparator2;
+        private OpenFileDialog mOpenFileDialog;
+        private System.Windows.Forms.Timer mPlayingTimer;
+        private GroupBox mLocalFilePlayControl;
+        private Label mLabel1;
+        private GroupBox mInputVirtualMicPlayControl;
+        private ComboBox comboMonitorAudioDevice;
+        private Label mLabel2;
+        private Label mLabel3;
+        private GroupBox mByFileFilePlayControl;
+        private Button mButtonBrowse;
+        private TextBox mTextFileName;
+        private Label mLabel4;
+        private Label mLabel5;
+        private Label mLabel6;
+        private TrackBar mTrackBarVolume;
+        private GroupBox mGroupBoxGain;
+        private TrackBar mTrackBarGain;
+        private CheckBox mCheckShowText;
+        private Label mLabelVolumeValue;
+        private Label mLabelVolume;
+        private Label mLabelMicVolumeHint;
+        private LinkLabel mLinkLabelInstall;
+        private ToolStripMenuItem mMenuItem28;
+        private GroupBox mGroupBoxInstall;
+        private Label mLabel7;
+        private Label mLabelInstallState;
+        private Button mButtonInstall;
+        private System.Windows.Forms.Timer mDeviceTimer;
+        private ToolStripSeparator mMenuSeparator6;
+        private ToolStripMenuItem mMenuItem29;
+
+        private string mPlayerWindowTitle = "";
+
+        private IntPtr mPlayer = System.IntPtr.Zero;
+
+        private double[] mWaveData7;
+
+        private List<DeviceEntry> mOutputDevices = new List<DeviceEntry>();
+
+        private void FormMain_Load(object? sender, EventArgs e)
+        {
+            // Captured on the UI thread during Load so the native callbacks can later post their
+            // work back to this thread.
+            mSynchronizationContext = System.Threading.SynchronizationContext.Current;
+
+            // The delegates are kept in fields so they stay alive while native code holds them; a
+            // delegate created inline could be garbage collected while the player still calls it.
+            mStatusCallback = new NativeAudio.StatusCallback(OnPlayerStatus);
+            mProgressCallback = new NativeAudio.ProgressCallback(OnPlayerProgress);
+            mPlayMode = false;
+            mWaveformDisplay.Initialize(StringTable.GetString56(), StringTable.GetString156());
+            mSpectrumDisplay.Initialize(StringTable.GetString56(), StringTable.GetString156());
+
+            mWaveformDisplay.Clear();
+            mSpectrumDisplay.Clear();
+
+
+            mFirstPaint = true;
+            mWindowText = GetWindowText();
+            this.Text = mWindowText;
+            UpdateDpiImages();
+            InitAudioDevice();
+            InitAudioPlayDevice();
+            // The device list is built without a preferred device ID, so the first entry is
+            // selected when the list is not empty.
+            InitOutputDeviceData(StringTable.GetString63());
+            mCheckShowText.Checked = false;
+            // Gain controls start disabled to match the show-text checkbox being cleared just
+            // above.
+            SetGainControlsEnabled(false);
+            DrawAudioDeviceEnableStateImage();
+            // Called once by hand so the hint label matches the trackbar before the user moves it.
+            TrackBarGain_ValueChanged(mTrackBarGain, new System.EventArgs());
+        }
+
+        private void MainForm_FormClosed(object? sender, FormClosedEventArgs e)
+        {
+        }
+
+        private async void MainForm_Paint(object? sender, PaintEventArgs e)
+        {
+            // Work that shows dialogs is deferred to the first paint so the main window is already
+            // visible behind them. The flag is cleared first so later repaints do not run it
+            // again.
+            if (mFirstPaint)
+            {
+                mFirstPaint = false;
+                if (AppServices.GetInstance().IsRegistered() == false)
+                {
+                    ShowRegisterForm();
+                }
+                else if (AppServices.GetInstance().IsAutoRefreshDevices())
+                {
+                    // Automatic device refresh runs only for registered copies; unregistered
+                    // copies see the register form instead.
+                    RefreshDevicesAsync(false);
+                }
+
+                CheckTrialExpiry();
+                AppServices.GetInstance().ShowStartupNotice();
+
+                if (AppServices.GetInstance().HasStartupFile())
+                {
+                    // The startup file is awaited inside this async void paint handler, so an
+                    // exception thrown here goes unobserved by the caller.
+                    await AudioFileService.GetInstance().LoadFileAsync(mPlayerWindowTitle);
+                }
+            }
+        }
+
+        private void InitAudioDevice()
+        {
+            string playDeviceName = StringTable.GetString63();
+            // On success the name is written back through the ref argument and shown. Otherwise
+            // the install button appears with the not-installed text in red.
+            if (AppServices.GetInstance().TryGetVirtualDeviceName(ref playDeviceName))
+            {
+                mLabelInstallState.Text = playDeviceName;
+                mLabelInstallState.ForeColor = SystemColors.ControlText;
+                mButtonInstall.Visible = false;
+            }
+            else
+            {
+                mLabelInstallState.ForeColor = System.Drawing.Color.Red;
+                mLabelInstallState.Text = AppServices.GetInstance().GetLocalizedString(StringTable.GetString142());
+                mButtonInstall.Visible = true;
+            }
+        }
+
+        private void InitAudioPlayDevice()
+        {
+            mComboAudioPlayDevice.Items.Clear();
+            string loaclString = AppServices.GetInstance().GetLocalizedString(StringTable.GetString172());
+            string loaclFileString = AppServices.GetInstance().GetLocalizedString(StringTable.GetString173());
+            string netString = AppServices.GetInstance().GetLocalizedString(StringTable.GetString174());
+            mComboAudioPlayDevice.Items.Add(loaclString);
+            mComboAudioPlayDevice.Items.Add(loaclFileString);
+            mComboAudioPlayDevice.Items.Add(netString);
+            // Setting SelectedIndex may already fire the change handler. The explicit call below
+            // keeps the mode in step either way.
+            mComboAudioPlayDevice.SelectedIndex = 0;
+
+            // The source combo is filled in a fixed order: local, script file, network.
+            // ComboAudioPlayDevice_SelectedIndexChanged maps the indices 0, 1 and 2 by that same
+            // order.
+            ChangeAudioPlayDevice(ConnectionMode.ByLocaLFile);
+            SetUIState(true);
+        }
+
+        private void ChangeAudioPlayDevice(ConnectionMode selectType)
+        {
+            if (selectType == ConnectionMode.ByLocaLFile)
+            {
+                mLocalFilePlayControl.Visible = true;
+                mByFileFilePlayControl.Visible = false;
+                mInputVirtualMicPlayControl.Visible = false;
+            }
+            else if (selectType == ConnectionMode.ByScriptFile)
+            {
+                mLocalFilePlayControl.Visible = false;
+                mByFileFilePlayControl.Visible = true;
+                mInputVirtualMicPlayControl.Visible = false;
+            }
+            else if (selectType == ConnectionMode.ByNetwork)
+            {
+                mLocalFilePlayControl.Visible = false;
+                mByFileFilePlayControl.Visible = false;
+                mInputVirtualMicPlayControl.Visible = true;
+            }
+            else
+            {
+                mLocalFilePlayControl.Visible = true;
+                mByFileFilePlayControl.Visible = false;
+                mInputVirtualMicPlayControl.Visible = false;
+            }
+            // The mode is stored after the panels are switched, and StopPlay later uses it to pick
+            // the stop path.
+            mConnectionMode = selectType;
+        }
+
+        /// <summary>
+        /// Scale 1, 2 and 3 pick 16, 24 and 32 pixel menu images. Any other scale keeps 32 pixel
+        /// scaling but uses the 16 pixel lists.
+        /// </summary>
+        private void ApplyMenuImageScale(int scale)
+        {
+            if (scale == 1)
+            {
+                mMenuStrip.ImageScalingSize = new Size(16, 16);
+                SetMenuImages(mMenuImageList16);
+                SetToolMenuImages(mToolMenuImageList16);
+                SetHelpMenuImages(mHelpMenuImageList16);
+                return;
+            }
+            if (scale == 2)
+            {
+                mMenuStrip.ImageScalingSize = new Size(24, 24);
+                SetMenuImages(mMenuImageList24);
+                SetToolMenuImages(mToolMenuImageList24);
+                SetHelpMenuImages(mHelpMenuImageList24);
+                return;
+            }
+            if (scale == 3)
+            {
+                mMenuStrip.ImageScalingSize = new Size(32, 32);
+                SetMenuImages(mMenuImageList32);
+                SetToolMenuImages(mToolMenuImageList32);
+                SetHelpMenuImages(mHelpMenuImageList32);
+                return;
+            }
+            mMenuStrip.ImageScalingSize = new Size(32, 32);
+            SetMenuImages(mMenuImageList16);
+            SetToolMenuImages(mToolMenuImageList16);
+            SetHelpMenuImages(mHelpMenuImageList16);
+        }
+
+        /// <summary>
+        /// The index order in the image lists must match the item order here; if an image is added
+        /// or reordered in the list, these assignments shift.
+        /// </summary>
+        private void SetMenuImages(ImageList imageList)
+        {
+            mMenuItemStart.Image = imageList.Images[0];
+            mMenuItemStop.Image = imageList.Images[1];
+            mMenuItemSettings.Image = imageList.Images[2];
+            mMenuItem2.Image = imageList.Images[3];
+            mMenuItem28.Image = imageList.Images[4];
+        }
+
+        private void SetHelpMenuImages(ImageList imageList)
+        {
+            mMenuItem20.Image = imageList.Images[0];
+            mMenuItem21.Image = imageList.Images[1];
+            mMenuItem23.Image = imageList.Images[2];
+            mMenuItem24.Image = imageList.Images[3];
+            mMenuItem25.Image = imageList.Images[4];
+            mMenuItem26.Image = imageList.Images[5];
+            mMenuItem27.Image = imageList.Images[6];
+        }
+
+        /// <summary>
+        /// Toolbar images are twice the menu size at each scale (32, 48, 64). Unknown scales use
+        /// the largest set.
+        /// </summary>
+        private void ApplyToolbarImageScale(int scale)
+        {
+            ImageList imageList;
+            if (scale == 1)
+            {
+                mToolStrip.ImageScalingSize = new Size(32, 32);
+                imageList = mToolbarImageList32;
+            }
+            else if (scale == 2)
+            {
+                mToolStrip.ImageScalingSize = new Size(48, 48);
+                imageList = mToolbarImageList48;
+            }
+            else if (scale == 3)
+            {
+                mToolStrip.ImageScalingSize = new Size(64, 64);
+                imageList = mToolbarImageList64;
+            }
+            else
+            {
+                mToolStrip.ImageScalingSize = new Size(64, 64);
+                imageList = mToolbarImageList64;
+            }
+            // Each toolbar image list must hold at least six images, or these index lookups throw.
+            mToolButtonStart.Image = imageList.Images[0];
+            mToolButtonStop.Image = imageList.Images[1];
+            mToolButton2.Image = imageList.Images[2];
+            mToolButton3.Image = imageList.Images[3];
+            mToolButton4.Image = imageList.Images[4];
+            mToolButton5.Image = imageList.Images[5];
+        }
+
+        private void ApplyStatusImageScale(int scale)
+        {
+        }
+
+        /// <summary>
+        /// Start and stop controls are always set as opposites; source, file and gain controls can
+        /// be used only while idle. The volume trackbar stays enabled in both states.
+        /// </summary>
+        private void SetUIState(bool canStart)
+        {
+            if (canStart)
+            {
+                mMenuItemStart.Enabled = true;
+                mMenuItemStop.Enabled = false;
+                mToolButtonStart.Enabled = true;
+                mToolButtonStop.Enabled = false;
+                mTextFileName.Enabled = true;
+                comboMonitorAudioDevice.Enabled = true;
+                mButtonBrowse.Enabled = true;
+                mGroupBoxSource.Enabled = true;
+                mGroupBoxGain.Enabled = true;
+                string startText = AppServices.GetInstance().GetLocalizedString(StringTable.GetString180());
+                mButtonStartStop.Text = startText;
+            }
+            else
+            {
+                mMenuItemStart.Enabled = false;
+                mMenuItemStop.Enabled = true;
+                mToolButtonStart.Enabled = false;
+                mToolButtonStop.Enabled = true;
+                mTextFileName.Enabled = false;
+                comboMonitorAudioDevice.Enabled = false;
+                mButtonBrowse.Enabled = false;
+                mGroupBoxSource.Enabled = false;
+                mGroupBoxGain.Enabled = false;
+                string stopText = AppServices.GetInstance().GetLocalizedString(StringTable.GetString181());
+                mButtonStartStop.Text = stopText;
+            }
+            // Volume is left enabled in both states so it can be changed during playback.
+            mTrackBarVolume.Enabled = true;
+        }
+
+        private void OpenSettingForm()
+        {
+            new FormSettings().ShowDialog();
+        }
+
+        /// <summary>
+        /// Starts the registration flow and always returns 0; the menu handler ignores that value.
+        /// </summary>
+        public int ResetAudio()
+        {
+            AppServices.GetInstance().StartRegistration();
+            return 0;
+        }
+
+        /// <summary>
+        /// Returns true when the action must be blocked: not registered and the trial expired.
+        /// Registered copies, and unregistered copies still in trial, return false and may
+        /// continue.
+        /// </summary>
+        private bool CheckAuthorization()
+        {
+            if (AppServices.GetInstance().IsRegistered())
+            {
+                return false;
+            }
+            else if (AppServices.GetInstance().IsTrialExpired())
+            {
+                // This prompt offers registration once the trial has ended. The return value tells
+                // the caller to abort.
+                string cap = AppServices.GetInstance().GetProgramName();
+                string text = AppServices.GetInstance().GetLocalizedString(StringTable.GetString182());
+                string text2 = AppServices.GetInstance().GetLocalizedString(StringTable.GetString183());
+                if (MessageBox.Show(text + Environment.NewLine + Environment.NewLine + text2, cap, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+                {
+                    AppServices.GetInstance().StartRegistration();
+                }
+                // Playback stays blocked even when the user chooses to register, because
+                // registration is only started here and not finished.
+                return true;
+            }
+            return false;
+        }
+
+        private void InstallAudioDeviceTool()
+        {
+            var f = new FormInstallAudioDevice();
+            f.ShowDialog();
+            // The device state is read again after the install dialog closes, so the label and
+            // button show the result.
+            InitAudioDevice();
+        }
+
+        public void CheckTrialExpiry()
+        {
+            if (AppServices.GetInstance().IsRegistered())
+            {
+                long lastCheckUpdateDate = AppServices.GetInstance().GetLastAutoCheckTime();
+                long nowDate = AppServices.GetInstance().GetNowTimeSpan();
+                long oldDate = lastCheckUpdateDate;
+                // oldDate becomes the larger of the stored last-check time and the current time.
+                if (nowDate > oldDate)
+                {
+                    oldDate = nowDate;
+                }
+                // The interval in days is turned into seconds: 24*60*60 = 86400 per day, so 7 days
+                // becomes 604800.
+                if (oldDate < AppServices.updateIntervalDay * 24 * 60 * 60)
+                {
+                    string cap = AppServices.GetInstance().GetProgramName();
+                    String informationStr = AppServices.GetInstance().GetLocalizedString(StringTable.GetString33());
+                    if (MessageBox.Show(informationStr, cap, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+                    {
+                        AppServices.GetInstance().OpenUpdateWeb();
+                    }
+                }
+            }
+        }
+
+        private void InitOutputDeviceData(string monitorDeviceID)
+        {
+            mOutputDevices.Clear();
+
+            // The argument 1 selects which device dictionary to read; the keys are device IDs and
+            // the values are display names.
+            var outputDevices = DeviceRegistry.GetInstance().GetDeviceDictionary(1);
+            foreach (KeyValuePair<string/*device id*/, string /*name*/> item in outputDevices)
+            {
+                string deviceID = item.Key;
+                string name = item.Value;
+                // Output devices whose name contains the default play device name are left out of
+                // the list, ignoring case, so that device is not offered as a monitor target.
+                if (name.Contains(AppServices.DefaultPlayDeviceName, StringComparison.OrdinalIgnoreCase) == false)
+                {
+                    DeviceEntry newItem = new DeviceEntry();
+                    newItem.mID = deviceID;
+                    newItem.mItemName = name;
+                    mOutputDevices.Add(newItem);
+                }
+            }
+
+            UpdateOutputDeviceComboItem(monitorDeviceID);
+        }
+
+        private void UpdateOutputDeviceComboItem(string monitorDeviceID)
+        {
+            int selectIndex = -1;
+            comboMonitorAudioDevice.Items.Clear();
+            foreach (var item in mOutputDevices)
+            {
+                int addIndex = comboMonitorAudioDevice.Items.Add(item.mItemName);
+                // If several entries share the ID, the last one added wins.
+                if (monitorDeviceID == item.mID)
+                {
+                    selectIndex = addIndex;
+                }
+            }
+            // A match at index 0 falls through to the second branch, which also picks index 0.
+            // With an empty list nothing is selected and SelectedIndex stays at -1.
+            if (selectIndex > 0)
+            {
+                comboMonitorAudioDevice.SelectedIndex = selectIndex;
+            }
+            else if (comboMonitorAudioDevice.Items.Count > 0)
+            {
+                comboMonitorAudioDevice.SelectedIndex = 0;
+            }
+        }
+
+        private void StopPlay()
+        {
+            int retValue = 0;
+            if (mConnectionMode == ConnectionMode.ByLocaLFile)
+            {
+                retValue = StopPlayAtDefaultMode();
+            }
+            else if (mConnectionMode == ConnectionMode.ByNetwork)
+            {
+                retValue = StopPlayAtDefaultMode();
+            }
+            else if (mConnectionMode == ConnectionMode.ByScriptFile)
+            {
+                retValue = StopPlayAtScriptMode();
+            }
+            else
+            {
+                // An unknown connection mode gives -1, which goes to the error-hint path.
+                retValue = -1;
+            }
+            // The UI goes back to the idle state only when the stop sequence returned 0. On any
+            // other code, playback state, timers and displays are left as they were and only a
+            // hint with that code is shown.
+            if (retValue == 0)
+            {
+                mInPlayMode = false;
+                SetUIState(true);
+                // The playing timer is turned off only after a stop succeeds, together with
+                // clearing the displays and removing the FFT monitor.
+                mPlayingTimer.Enabled = false;
+
+                mWaveformDisplay.Clear();
+                mSpectrumDisplay.Clear();
+                RemoveMonitorFFT();
+            }
+            else
+            {
+                string errorString = string.Format(AppServices.GetInstance().GetLocalizedString(StringTable.GetString187()), retValue);
+                AppServices.GetInstance().ShowNotifyHint(errorString);
+            }
+        }
+
+        private int StartPlayAtDefaultMode(string fileName, bool repeat, double volume)
+        {
+            // Every native call returns 0 on success. Each step runs only if the one before
+            // succeeded, and the first nonzero code is what gets returned.
+            int retValue = NativeAudio.Reset();
+            if (retValue == 0)
+            {
+                IntPtr newPlayer = NativeAudio.CreatePlayer(NativeAudio.DefaultPlayerType);
+                retValue = NativeAudio.OpenPlayer(newPlayer);
+                if (retValue == 0)
+                {
+                    retValue = NativeAudio.SetStatusCallback(newPlayer, mStatusCallback);
+                    if (retValue == 0)
+                    {
+                        retValue = NativeAudio.SetProgressCallback(newPlayer, mProgressCallback);
+                        if (retValue == 0)
+                        {
+                            // The volume is formatted into an options string, and that string is
+                            // passed with the repeat flag to the player.
+                            string options = string.Format(StringTable.GetString188(), volume);
+                            retValue = NativeAudio.SetPlayOptions(newPlayer, repeat, options);
+                            if (retValue == 0)
+                            {
+                                // The source name and its length in characters are passed
+                                // separately. For example, a 12-character path passes 12.
+                                retValue = NativeAudio.SetSource(newPlayer, fileName, fileName.Length);
+                                if (retValue == 0)
+                                {
+                                    // In default mode the player is asked to play from 0 to 0,
+                                    // unlike script mode, which passes the caller's begin and end.
+                                    retValue = NativeAudio.Play(newPlayer, 0d, 0d);
+                                    if (retValue == 0)
+                                    {
+                                        // The handle is stored only after Play succeeds, so
+                                        // mPlayer never points at a half-set-up player. If a later
+                                        // step fails, the new handle is not kept in mPlayer or
+                                        // torn down here.
+                                        mPlayer = newPlayer;
+                                        return 0;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            return retValue;
+        }
+
+        private int StopPlayAtDefaultMode()
+        {
+            // With no stored player there is nothing to stop, so -1 is returned and StopPlay
+            // reports it as an error code.
+            IntPtr newPlayer = mPlayer;
+            if (newPlayer == IntPtr.Zero)
+            {
+                return -1;
+            }
+            int retValue = 0;
+            // Teardown runs in a fixed order: Stop, Close, ReleasePlayer, DestroyPlayer, then
+            // Reset. It halts at the first nonzero result and returns that code.
+            retValue = NativeAudio.Stop(newPlayer);
+            if (retValue == 0)
+            {
+                retValue = NativeAudio.Close(newPlayer);
+                if (retValue == 0)
+                {
+                    retValue = NativeAudio.ReleasePlayer(newPlayer);
+                    if (retValue == 0)
+                    {
+                        // mPlayer is not cleared after DestroyPlayer, so it keeps the old handle
+                        // value until the next successful start replaces it.
+                        retValue = NativeAudio.DestroyPlayer(newPlayer);
+                        if (retValue == 0)
+                        {
+                            retValue = NativeAudio.Reset();
+                            if (retValue == 0)
+                            {
+                                return 0;
+                            }
+                        }
+                    }
+                }
+            }
+            return retValue;
+        }
+
+        private int StartPlayAtScriptMode(string fileName, double begin, double end, bool repeat, double volume)
+        {
+            int retValue = NativeAudio.Reset();
+            if (retValue == 0)
+            {
+                // Script mode uses a different player type and plays only the given begin to end
+                // range; the other setup steps match default mode.
+                IntPtr newPlayer = NativeAudio.CreatePlayer(NativeAudio.ScriptPlayerType);
+                retValue = NativeAudio.OpenPlayer(newPlayer);
+                if (retValue == 0)
+                {
+                    retValue = NativeAudio.SetStatusCallback(newPlayer, mStatusCallback);
+                    if (retValue == 0)
+                    {
+                        retValue = NativeAudio.SetProgressCallback(newPlayer, mProgressCallback);
+                        if (retValue == 0)
+                        {
+                            string options = string.Format(StringTable.GetString188(), volume);
+                            retValue = NativeAudio.SetPlayOptions(newPlayer, repeat, options);
+                            if (retValue == 0)
+                            {
+                                retValue = NativeAudio.SetSource(newPlayer, fileName, fileName.Length);
+                                if (retValue == 0)
+                                {
+                                    retValue = NativeAudio.Play(newPlayer, begin, end);
+                                    if (retValue == 0)
+                                    {
+                                        mPlayer = newPlayer;
+                                        return 0;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            return retValue;
+        }
+
+        private int StopPlayAtScriptMode()
+        {
+            // This is the same teardown sequence as default mode, and it returns -1 when no player
+            // handle is stored.
+            IntPtr newPlayer = mPlayer;
+            if (newPlayer == IntPtr.Zero)
+            {
+                return -1;
+            }
+            int retValue = 0;
+            retValue = NativeAudio.Stop(newPlayer);
+            if (retValue == 0)
+            {
+                retValue = NativeAudio.Close(newPlayer);
+                if (retValue == 0)
+                {
+                    retValue = NativeAudio.ReleasePlayer(newPlayer);
+                    if (retValue == 0)
+                    {
+                        retValue = NativeAudio.DestroyPlayer(newPlayer);
+                        if (retValue == 0)
+                        {
+                            retValue = NativeAudio.Reset();
+                            if (retValue == 0)
+                            {
+                                return 0;
+                            }
+                        }
+                    }
+                }
+            }
+            return retValue;
+        }
+
+        private void OnPlayerStatus(int status, long begin, long end)
+        {
+            if (mSynchronizationContext != null)
+            {
+                // Native status callbacks may arrive on a non-UI thread, so the status is posted
+                // to the captured context rather than touching controls here. If Load never ran
+                // and the context is null, the status is dropped.
+                mSynchronizationContext.Post(new SendOrPostCallback(OnPlayerStatusChanged), status);
+            }
+        }
+
+        private void OnPlayerProgress(int value)
+        {
+            if (mSynchronizationContext != null)
+            {
+                // Progress values are posted to the UI thread like the status; with no captured
+                // context they are dropped.
+                mSynchronizationContext.Post(new SendOrPostCallback(OnDeviceChanged), value);
+            }
+        }
+
+        private void SetGainControlsEnabled(bool enabled)
+        {
+            mTrackBarGain.Enabled = enabled;
+            mLabelVolume.Enabled = enabled;
+            mLabelMicVolumeHint.Enabled = enabled;
+            mLabelVolumeValue.Enabled = enabled;
+        }
+
+        private void ComboAudioPlayDevice_SelectedIndexChanged(object? sender, EventArgs e)
+        {
+            // Any index other than 1 or 2, including -1 when nothing is selected, is treated as
+            // local file mode.
+            ConnectionMode selectType = ConnectionMode.ByLocaLFile;
+            int selectIndex = mComboAudioPlayDevice.SelectedIndex;
+            if (selectIndex == 0)
+            {
+                selectType = ConnectionMode.ByLocaLFile;
+            }
+            else if (selectIndex == 1)
+            {
+                selectType = ConnectionMode.ByScriptFile;
+            }
+            else if (selectIndex == 2)
+            {
+                selectType = ConnectionMode.ByNetwork;
+            }
+            ChangeAudioPlayDevice(selectType);
+        }
+
+        private void FormMain_DpiChanged(object? sender, DpiChangedEventArgs e)
+        {
+            UpdateDpiImages();
+        }
+
+        private void ToolStart_Click(object? sender, EventArgs e)
+        {
+            StartPlay();
+        }
+
+        private void ToolStop_Click(object? sender, EventArgs e)
+        {
+            StopPlay();
+        }
+
+        private void ToolSettings_Click(object? sender, EventArgs e)
+        {
+            OpenSettingForm();
+        }
+
+        private void ToolRegister_Click(object? sender, EventArgs e)
+        {
+            ShowRegisterForm();
+        }
+
+        private void ToolAbout_Click(object? sender, EventArgs e)
+        {
+            ShowAboutForm();
+        }
+
+        private void ToolHomePage_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().OpenHomePageWeb();
+        }
+
+        private void MenuStart_Click(object? sender, EventArgs e)
+        {
+            StartPlay();
+        }
+
+        private void MenuStop_Click(object? sender, EventArgs e)
+        {
+            StopPlay();
+        }
+
+        private void MenuExit_Click(object? sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        private void MenuSettings_Click(object? sender, EventArgs e)
+        {
+            OpenSettingForm();
+        }
+
+        private void MenuVisitWebsite_Click(object? sender, EventArgs e)
+        {
+            try
+            {
+                // Failure to launch the process is swallowed, so the menu item simply does
+                // nothing.
+                System.Diagnostics.Process.Start(StringTable.GetString189(), StringTable.GetString190());
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+            }
+        }
+
+        private void MenuHelp_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().OpenTutorialsWeb();
+        }
+
+        private void MenuLike_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().OpenFaceBookWeb();
+        }
+
+        private void MenuTapVocal_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().OpenTapVocalWeb();
+        }
+
+        private void MenuTapMP3_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().OpenTapMP3Web();
+        }
+
+        private void MenuTapMP3Conv_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().OpenTapMConvertWeb();
+        }
+
+        private void MenuTapMP3RD_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().OpenTapMP3RDWeb();
+        }
+
+        private void MenuTapBlue_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().OpenTapBlueVocalWeb();
+        }
+
+        private void MenuTapMDSound_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().OpenTapMDSoundWeb();
+        }
+
+        private void MenuTapVSound_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().OpenTapVSoundWeb();
+        }
+
+        private void MenuTapVideoConv_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().OpenTapVideoConvertWeb();
+        }
+
+        private void MenuTapVideoDownloader_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().OpenTapVideoDownLoadWeb();
+        }
+
+        private void MenuCheckUpdate_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().CheckUpdate();
+        }
+
+        private void MenuCheckPlayListUpdate_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().CheckPlayListUpdate();
+        }
+
+        private void MenuResetAudio_Click(object? sender, EventArgs e)
+        {
+            ResetAudio();
+        }
+
+        private void MenuRegister_Click(object? sender, EventArgs e)
+        {
+            ShowRegisterForm();
+        }
+
+        private void MenuAbout_Click(object? sender, EventArgs e)
+        {
+            ShowAboutForm();
+        }
+
+        private void MenuOrder_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().OpenOrderWeb();
+        }
+
+        private void MenuVisitPlaylistWeb_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().OpenplaylistWeb();
+        }
+
+        private void MenuHomePage_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().OpenHomePageWeb();
+        }
+
+        private void MenuRefreshDevices_Click(object? sender, EventArgs e)
+        {
+            RefreshDevicesAsync(true);
+        }
+
+        private void StopAndPlayButton_Click(object? sender, EventArgs e)
+        {
+            // The authorization check runs before the play-state check, so a blocked copy can
+            // neither start nor stop through this button.
+            if (CheckAuthorization())
+            {
+                return;
+            }
+            // The button toggles: it stops when playing and starts otherwise, based on
+            // mInPlayMode.
+            if (mInPlayMode)
+            {
+                StopPlay();
+                return;
+            }
+            StartPlay();
+        }
+
+        private void TrackBarGain_ValueChanged(object? sender, EventArgs e)
+        {
+            string textString = StringTable.GetString63();
+            int value = mTrackBarGain.Value;
+            if (value < 100)
+            {
+                // The value is a percentage of the trackbar's 100 midpoint. value*1.0f/100*100
+                // gives the same number as a float; for example, 80 is shown as 80.
+                textString = string.Format(AppServices.GetInstance().GetLocalizedString(StringTable.GetString191()), value * 1.0f / 100 * 100);
+            }
+            else if (value > 100)
+            {
+                textString = string.Format(AppServices.GetInstance().GetLocalizedString(StringTable.GetString192()), value * 1.0f / 100 * 100);
+            }
+            else
+            {
+                // At exactly 100 the neutral text is used, with no number to format.
+                textString = string.Format(AppServices.GetInstance().GetLocalizedString(StringTable.GetString193()));
+            }
+            mLabelMicVolumeHint.Text = textString;
+        }
+
+        private void CheckShowText_CheckedChanged(object? sender, EventArgs e)
+        {
+            bool checkResult = mCheckShowText.Checked;
+            // Unregistered users cannot turn the option on. The box is unchecked again after the
+            // prompt, which fires this handler once more with false and disables the gain
+            // controls.
+            if (AppServices.GetInstance().IsRegistered() == false)
+            {
+                if (checkResult == true)
+                {
+                    string cap = AppServices.GetInstance().GetProgramName();
+                    string text = AppServices.GetInstance().GetLocalizedString(StringTable.GetString194());
+                    if (MessageBox.Show(text, cap, MessageBoxButtons.YesNo, MessageBoxIcon.Information) == System.Windows.Forms.DialogResult.Yes)
+                    {
+                        AppServices.GetInstance().StartRegistration();
+                    }
+                    // Resetting Checked re-enters this handler; that call takes the unchecked
+                    // branch and returns without showing a prompt.
+                    mCheckShowText.Checked = false;
+                    return;
+                }
+            }
+            if (checkResult == true)
+            {
+                SetGainControlsEnabled(true);
+                return;
+            }
+            SetGainControlsEnabled(false);
+        }
+
+        private void ButtonInstall_Click(object? sender, EventArgs e)
+        {
+            InstallAudioDeviceTool();
+        }
+
+        private void MenuInstall_Click(object? sender, EventArgs e)
+        {
+            InstallAudioDeviceTool();
+        }
+
+        private void ButtonDeviceSettings_Click(object? sender, EventArgs e)
+        {
+            ShowAudioDeviceSettings();
+        }
+
+        private void ButtonOrder_Click(object? sender, EventArgs e)
+        {
+            AppServices.GetInstance().OpenOrderWeb();
+        }
+
+        /// <summary>
+        /// Only the designer component container is disposed here. A stored player handle is not
+        /// released on dispose.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
