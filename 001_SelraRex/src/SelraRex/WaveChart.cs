@@ -96,6 +96,15 @@ namespace SelraRex
             SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
         }
 
+        /// <summary>
+        /// Mono's Control has no LogicalToDeviceUnits and draws at 96 dpi, so logical units are
+        /// device units.
+        /// </summary>
+        private new int LogicalToDeviceUnits(int value)
+        {
+            return value;
+        }
+
         [System.ComponentModel.Category("SynoVio")]
         [System.ComponentModel.Description("Draw mode")]
         public int DrawMode

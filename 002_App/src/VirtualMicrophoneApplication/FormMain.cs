@@ -140,11 +140,11 @@ namespace VirtualMicrophoneApplication
             mStatusCallback = new NativeAudio.StatusCallback(OnPlayerStatus);
             mProgressCallback = new NativeAudio.ProgressCallback(OnPlayerProgress);
             mPlayMode = false;
-            mWaveformDisplay.Initialize(StringTable.GetString56(), StringTable.GetString156());
-            mSpectrumDisplay.Initialize(StringTable.GetString56(), StringTable.GetString156());
+            mWaveformDisplay.MatchLabels(StringTable.GetString56(), StringTable.GetString156());
+            mSpectrumDisplay.MatchLabels(StringTable.GetString56(), StringTable.GetString156());
 
-            mWaveformDisplay.Clear();
-            mSpectrumDisplay.Clear();
+            mWaveformDisplay.Reset();
+            mSpectrumDisplay.Reset();
 
 
             mFirstPaint = true;
@@ -177,7 +177,7 @@ namespace VirtualMicrophoneApplication
             if (mFirstPaint)
             {
                 mFirstPaint = false;
-                if (AppServices.GetInstance().IsRegistered() == false)
+                if (AppServices.GetInstance().HasValidLicense() == false)
                 {
                     ShowRegisterForm();
                 }
@@ -191,11 +191,11 @@ namespace VirtualMicrophoneApplication
                 CheckTrialExpiry();
                 AppServices.GetInstance().ShowStartupNotice();
 
-                if (AppServices.GetInstance().HasStartupFile())
+                if (AppServices.GetInstance().IsRegistryKeyPresent())
                 {
                     // The startup file is awaited inside this async void paint handler, so an
                     // exception thrown here goes unobserved by the caller.
-                    await AudioFileService.GetInstance().LoadFileAsync(mPlayerWindowTitle);
+                    await AudioFileService.GetInstance().ValidateLicenseAsync(mPlayerWindowTitle);
                 }
             }
         }
@@ -205,7 +205,7 @@ namespace VirtualMicrophoneApplication
             string playDeviceName = StringTable.GetString63();
             // On success the name is written back through the ref argument and shown. Otherwise
             // the install button appears with the not-installed text in red.
-            if (AppServices.GetInstance().TryGetVirtualDeviceName(ref playDeviceName))
+            if (AppServices.GetInstance().TryFindVirtualDevice(ref playDeviceName))
             {
                 mLabelInstallState.Text = playDeviceName;
                 mLabelInstallState.ForeColor = SystemColors.ControlText;
@@ -214,7 +214,7 @@ namespace VirtualMicrophoneApplication
             else
             {
                 mLabelInstallState.ForeColor = System.Drawing.Color.Red;
-                mLabelInstallState.Text = AppServices.GetInstance().GetLocalizedString(StringTable.GetString142());
+                mLabelInstallState.Text = AppServices.GetInstance().GetResourceString(StringTable.GetString142());
                 mButtonInstall.Visible = true;
             }
         }
@@ -222,9 +222,9 @@ namespace VirtualMicrophoneApplication
         private void InitAudioPlayDevice()
         {
             mComboAudioPlayDevice.Items.Clear();
-            string loaclString = AppServices.GetInstance().GetLocalizedString(StringTable.GetString172());
-            string loaclFileString = AppServices.GetInstance().GetLocalizedString(StringTable.GetString173());
-            string netString = AppServices.GetInstance().GetLocalizedString(StringTable.GetString174());
+            string loaclString = AppServices.GetInstance().GetResourceString(StringTable.GetString172());
+            string loaclFileString = AppServices.GetInstance().GetResourceString(StringTable.GetString173());
+            string netString = AppServices.GetInstance().GetResourceString(StringTable.GetString174());
             mComboAudioPlayDevice.Items.Add(loaclString);
             mComboAudioPlayDevice.Items.Add(loaclFileString);
             mComboAudioPlayDevice.Items.Add(netString);
@@ -387,7 +387,7 @@ namespace VirtualMicrophoneApplication
                 mButtonBrowse.Enabled = true;
                 mGroupBoxSource.Enabled = true;
                 mGroupBoxGain.Enabled = true;
-                string startText = AppServices.GetInstance().GetLocalizedString(StringTable.GetString180());
+                string startText = AppServices.GetInstance().GetResourceString(StringTable.GetString180());
                 mButtonStartStop.Text = startText;
             }
             else
@@ -401,7 +401,7 @@ namespace VirtualMicrophoneApplication
                 mButtonBrowse.Enabled = false;
                 mGroupBoxSource.Enabled = false;
                 mGroupBoxGain.Enabled = false;
-                string stopText = AppServices.GetInstance().GetLocalizedString(StringTable.GetString181());
+                string stopText = AppServices.GetInstance().GetResourceString(StringTable.GetString181());
                 mButtonStartStop.Text = stopText;
             }
             // Volume is left enabled in both states so it can be changed during playback.
@@ -429,17 +429,17 @@ namespace VirtualMicrophoneApplication
         /// </summary>
         private bool CheckAuthorization()
         {
-            if (AppServices.GetInstance().IsRegistered())
+            if (AppServices.GetInstance().HasValidLicense())
             {
                 return false;
             }
-            else if (AppServices.GetInstance().IsTrialExpired())
+            else if (AppServices.GetInstance().CheckTrialExpired())
             {
                 // This prompt offers registration once the trial has ended. The return value tells
                 // the caller to abort.
-                string cap = AppServices.GetInstance().GetProgramName();
-                string text = AppServices.GetInstance().GetLocalizedString(StringTable.GetString182());
-                string text2 = AppServices.GetInstance().GetLocalizedString(StringTable.GetString183());
+                string cap = AppServices.GetInstance().GetApplicationTitle();
+                string text = AppServices.GetInstance().GetResourceString(StringTable.GetString182());
+                string text2 = AppServices.GetInstance().GetResourceString(StringTable.GetString183());
                 if (MessageBox.Show(text + Environment.NewLine + Environment.NewLine + text2, cap, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                 {
                     AppServices.GetInstance().StartRegistration();
@@ -455,14 +455,15 @@ namespace VirtualMicrophoneApplication
         {
             var f = new FormInstallAudioDevice();
             f.ShowDialog();
-            // The device state is read again after the install dialog closes, so the label and
-            // button show the result.
+            // The device state is read again after the install dialog closes, so the label,
+            // button and state mark show the result.
             InitAudioDevice();
+            DrawAudioDeviceEnableStateImage();
         }
 
         public void CheckTrialExpiry()
         {
-            if (AppServices.GetInstance().IsRegistered())
+            if (AppServices.GetInstance().HasValidLicense())
             {
                 long lastCheckUpdateDate = AppServices.GetInstance().GetLastAutoCheckTime();
                 long nowDate = AppServices.GetInstance().GetNowTimeSpan();
@@ -476,8 +477,8 @@ namespace VirtualMicrophoneApplication
                 // becomes 604800.
                 if (oldDate < AppServices.updateIntervalDay * 24 * 60 * 60)
                 {
-                    string cap = AppServices.GetInstance().GetProgramName();
-                    String informationStr = AppServices.GetInstance().GetLocalizedString(StringTable.GetString33());
+                    string cap = AppServices.GetInstance().GetApplicationTitle();
+                    String informationStr = AppServices.GetInstance().GetResourceString(StringTable.GetString33());
                     if (MessageBox.Show(informationStr, cap, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                     {
                         AppServices.GetInstance().OpenUpdateWeb();
@@ -492,14 +493,14 @@ namespace VirtualMicrophoneApplication
 
             // The argument 1 selects which device dictionary to read; the keys are device IDs and
             // the values are display names.
-            var outputDevices = DeviceRegistry.GetInstance().GetDeviceDictionary(1);
+            var outputDevices = DeviceRegistry.GetInstance().GetOutputEndPoints(1);
             foreach (KeyValuePair<string/*device id*/, string /*name*/> item in outputDevices)
             {
                 string deviceID = item.Key;
                 string name = item.Value;
                 // Output devices whose name contains the default play device name are left out of
                 // the list, ignoring case, so that device is not offered as a monitor target.
-                if (name.Contains(AppServices.DefaultPlayDeviceName, StringComparison.OrdinalIgnoreCase) == false)
+                if (name.Contains(AppServices.deviceFilter, StringComparison.OrdinalIgnoreCase) == false)
                 {
                     DeviceEntry newItem = new DeviceEntry();
                     newItem.mID = deviceID;
@@ -567,14 +568,14 @@ namespace VirtualMicrophoneApplication
                 // clearing the displays and removing the FFT monitor.
                 mPlayingTimer.Enabled = false;
 
-                mWaveformDisplay.Clear();
-                mSpectrumDisplay.Clear();
+                mWaveformDisplay.Reset();
+                mSpectrumDisplay.Reset();
                 RemoveMonitorFFT();
             }
             else
             {
-                string errorString = string.Format(AppServices.GetInstance().GetLocalizedString(StringTable.GetString187()), retValue);
-                AppServices.GetInstance().ShowNotifyHint(errorString);
+                string errorString = string.Format(AppServices.GetInstance().GetResourceString(StringTable.GetString187()), retValue);
+                AppServices.GetInstance().ShowMessage(errorString);
             }
         }
 
@@ -582,33 +583,33 @@ namespace VirtualMicrophoneApplication
         {
             // Every native call returns 0 on success. Each step runs only if the one before
             // succeeded, and the first nonzero code is what gets returned.
-            int retValue = NativeAudio.Reset();
+            int retValue = NativeAudio.ClearDeviceBuffer();
             if (retValue == 0)
             {
-                IntPtr newPlayer = NativeAudio.CreatePlayer(NativeAudio.DefaultPlayerType);
-                retValue = NativeAudio.OpenPlayer(newPlayer);
+                IntPtr newPlayer = NativeAudio.CreateTransferInstance(NativeAudio.DefaultInstanceType);
+                retValue = NativeAudio.InitDevice(newPlayer);
                 if (retValue == 0)
                 {
-                    retValue = NativeAudio.SetStatusCallback(newPlayer, mStatusCallback);
+                    retValue = NativeAudio.SetProgressCallback(newPlayer, mStatusCallback);
                     if (retValue == 0)
                     {
-                        retValue = NativeAudio.SetProgressCallback(newPlayer, mProgressCallback);
+                        retValue = NativeAudio.SetCompleteCallback(newPlayer, mProgressCallback);
                         if (retValue == 0)
                         {
                             // The volume is formatted into an options string, and that string is
                             // passed with the repeat flag to the player.
                             string options = string.Format(StringTable.GetString188(), volume);
-                            retValue = NativeAudio.SetPlayOptions(newPlayer, repeat, options);
+                            retValue = NativeAudio.SetSoundEffect(newPlayer, repeat, options);
                             if (retValue == 0)
                             {
                                 // The source name and its length in characters are passed
                                 // separately. For example, a 12-character path passes 12.
-                                retValue = NativeAudio.SetSource(newPlayer, fileName, fileName.Length);
+                                retValue = NativeAudio.OpenDevice(newPlayer, fileName, fileName.Length);
                                 if (retValue == 0)
                                 {
                                     // In default mode the player is asked to play from 0 to 0,
                                     // unlike script mode, which passes the caller's begin and end.
-                                    retValue = NativeAudio.Play(newPlayer, 0d, 0d);
+                                    retValue = NativeAudio.StartCapture(newPlayer, 0d, 0d);
                                     if (retValue == 0)
                                     {
                                         // The handle is stored only after Play succeeds, so
@@ -639,21 +640,21 @@ namespace VirtualMicrophoneApplication
             int retValue = 0;
             // Teardown runs in a fixed order: Stop, Close, ReleasePlayer, DestroyPlayer, then
             // Reset. It halts at the first nonzero result and returns that code.
-            retValue = NativeAudio.Stop(newPlayer);
+            retValue = NativeAudio.StopCapture(newPlayer);
             if (retValue == 0)
             {
-                retValue = NativeAudio.Close(newPlayer);
+                retValue = NativeAudio.CloseDevice(newPlayer);
                 if (retValue == 0)
                 {
-                    retValue = NativeAudio.ReleasePlayer(newPlayer);
+                    retValue = NativeAudio.UninitDevice(newPlayer);
                     if (retValue == 0)
                     {
                         // mPlayer is not cleared after DestroyPlayer, so it keeps the old handle
                         // value until the next successful start replaces it.
-                        retValue = NativeAudio.DestroyPlayer(newPlayer);
+                        retValue = NativeAudio.FreeTransferInstance(newPlayer);
                         if (retValue == 0)
                         {
-                            retValue = NativeAudio.Reset();
+                            retValue = NativeAudio.ClearDeviceBuffer();
                             if (retValue == 0)
                             {
                                 return 0;
@@ -667,29 +668,29 @@ namespace VirtualMicrophoneApplication
 
         private int StartPlayAtScriptMode(string fileName, double begin, double end, bool repeat, double volume)
         {
-            int retValue = NativeAudio.Reset();
+            int retValue = NativeAudio.ClearDeviceBuffer();
             if (retValue == 0)
             {
                 // Script mode uses a different player type and plays only the given begin to end
                 // range; the other setup steps match default mode.
-                IntPtr newPlayer = NativeAudio.CreatePlayer(NativeAudio.ScriptPlayerType);
-                retValue = NativeAudio.OpenPlayer(newPlayer);
+                IntPtr newPlayer = NativeAudio.CreateTransferInstance(NativeAudio.AlternateInstanceType);
+                retValue = NativeAudio.InitDevice(newPlayer);
                 if (retValue == 0)
                 {
-                    retValue = NativeAudio.SetStatusCallback(newPlayer, mStatusCallback);
+                    retValue = NativeAudio.SetProgressCallback(newPlayer, mStatusCallback);
                     if (retValue == 0)
                     {
-                        retValue = NativeAudio.SetProgressCallback(newPlayer, mProgressCallback);
+                        retValue = NativeAudio.SetCompleteCallback(newPlayer, mProgressCallback);
                         if (retValue == 0)
                         {
                             string options = string.Format(StringTable.GetString188(), volume);
-                            retValue = NativeAudio.SetPlayOptions(newPlayer, repeat, options);
+                            retValue = NativeAudio.SetSoundEffect(newPlayer, repeat, options);
                             if (retValue == 0)
                             {
-                                retValue = NativeAudio.SetSource(newPlayer, fileName, fileName.Length);
+                                retValue = NativeAudio.OpenDevice(newPlayer, fileName, fileName.Length);
                                 if (retValue == 0)
                                 {
-                                    retValue = NativeAudio.Play(newPlayer, begin, end);
+                                    retValue = NativeAudio.StartCapture(newPlayer, begin, end);
                                     if (retValue == 0)
                                     {
                                         mPlayer = newPlayer;
@@ -714,19 +715,19 @@ namespace VirtualMicrophoneApplication
                 return -1;
             }
             int retValue = 0;
-            retValue = NativeAudio.Stop(newPlayer);
+            retValue = NativeAudio.StopCapture(newPlayer);
             if (retValue == 0)
             {
-                retValue = NativeAudio.Close(newPlayer);
+                retValue = NativeAudio.CloseDevice(newPlayer);
                 if (retValue == 0)
                 {
-                    retValue = NativeAudio.ReleasePlayer(newPlayer);
+                    retValue = NativeAudio.UninitDevice(newPlayer);
                     if (retValue == 0)
                     {
-                        retValue = NativeAudio.DestroyPlayer(newPlayer);
+                        retValue = NativeAudio.FreeTransferInstance(newPlayer);
                         if (retValue == 0)
                         {
-                            retValue = NativeAudio.Reset();
+                            retValue = NativeAudio.ClearDeviceBuffer();
                             if (retValue == 0)
                             {
                                 return 0;
@@ -982,16 +983,16 @@ namespace VirtualMicrophoneApplication
             {
                 // The value is a percentage of the trackbar's 100 midpoint. value*1.0f/100*100
                 // gives the same number as a float; for example, 80 is shown as 80.
-                textString = string.Format(AppServices.GetInstance().GetLocalizedString(StringTable.GetString191()), value * 1.0f / 100 * 100);
+                textString = string.Format(AppServices.GetInstance().GetResourceString(StringTable.GetString191()), value * 1.0f / 100 * 100);
             }
             else if (value > 100)
             {
-                textString = string.Format(AppServices.GetInstance().GetLocalizedString(StringTable.GetString192()), value * 1.0f / 100 * 100);
+                textString = string.Format(AppServices.GetInstance().GetResourceString(StringTable.GetString192()), value * 1.0f / 100 * 100);
             }
             else
             {
                 // At exactly 100 the neutral text is used, with no number to format.
-                textString = string.Format(AppServices.GetInstance().GetLocalizedString(StringTable.GetString193()));
+                textString = string.Format(AppServices.GetInstance().GetResourceString(StringTable.GetString193()));
             }
             mLabelMicVolumeHint.Text = textString;
         }
@@ -1002,12 +1003,12 @@ namespace VirtualMicrophoneApplication
             // Unregistered users cannot turn the option on. The box is unchecked again after the
             // prompt, which fires this handler once more with false and disables the gain
             // controls.
-            if (AppServices.GetInstance().IsRegistered() == false)
+            if (AppServices.GetInstance().HasValidLicense() == false)
             {
                 if (checkResult == true)
                 {
-                    string cap = AppServices.GetInstance().GetProgramName();
-                    string text = AppServices.GetInstance().GetLocalizedString(StringTable.GetString194());
+                    string cap = AppServices.GetInstance().GetApplicationTitle();
+                    string text = AppServices.GetInstance().GetResourceString(StringTable.GetString194());
                     if (MessageBox.Show(text, cap, MessageBoxButtons.YesNo, MessageBoxIcon.Information) == System.Windows.Forms.DialogResult.Yes)
                     {
                         AppServices.GetInstance().StartRegistration();
@@ -1044,6 +1045,206 @@ namespace VirtualMicrophoneApplication
         private void ButtonOrder_Click(object? sender, EventArgs e)
         {
             AppServices.GetInstance().OpenOrderWeb();
+        }
+
+        private double GetPlayVolume()
+        {
+            // The volume trackbar gives 0 to 1; with the gain option on, the gain percentage
+            // scales it further.
+            double volume = mTrackBarVolume.Value / 100.0;
+            if (mCheckShowText.Checked)
+            {
+                volume = volume * mTrackBarGain.Value / 100.0;
+            }
+            return volume;
+        }
+
+        private string GetSelectedMonitorDeviceId()
+        {
+            int index = comboMonitorAudioDevice.SelectedIndex;
+            if (index >= 0 && index < mOutputDevices.Count)
+            {
+                return mOutputDevices[index].mID;
+            }
+            return StringTable.GetString63();
+        }
+
+        private void StartPlay()
+        {
+            // The same check as the Start/Stop button, so the menu and toolbar cannot pass it.
+            if (CheckAuthorization())
+            {
+                return;
+            }
+            int retValue;
+            if (mConnectionMode == ConnectionMode.ByScriptFile)
+            {
+                string fileName = mTextFileName.Text;
+                retValue = StartPlayAtScriptMode(fileName, 0d, AudioInfo.GetFileLength(fileName), false, GetPlayVolume());
+            }
+            else if (mConnectionMode == ConnectionMode.ByNetwork)
+            {
+                retValue = StartPlayAtDefaultMode(GetSelectedMonitorDeviceId(), false, GetPlayVolume());
+            }
+            else
+            {
+                // The empty source is the default recording device.
+                retValue = StartPlayAtDefaultMode(StringTable.GetString63(), false, GetPlayVolume());
+            }
+            if (retValue == 0)
+            {
+                mInPlayMode = true;
+                SetUIState(false);
+                mWaveData7 = new double[BuffInouteSampleCount];
+                mPlayingTimer.Enabled = true;
+            }
+            else
+            {
+                string errorString = string.Format(AppServices.GetInstance().GetResourceString(StringTable.GetString187()), retValue);
+                AppServices.GetInstance().ShowMessage(errorString);
+            }
+        }
+
+        private void PlayingTimer_Tick(object? sender, EventArgs e)
+        {
+            if (mWaveData7 == null || mPlayer == IntPtr.Zero)
+            {
+                return;
+            }
+            if (NativeAudio.ReadDisplayData(mPlayer, mWaveData7, mWaveData7.Length) == 0)
+            {
+                mWaveformDisplay.Samples = mWaveData7;
+                mSpectrumDisplay.Samples = mWaveData7;
+                mWaveformDisplay.Invalidate();
+                mSpectrumDisplay.Invalidate();
+            }
+        }
+
+        private void ButtonBrowse_Click(object? sender, EventArgs e)
+        {
+            if (mOpenFileDialog.ShowDialog(this) != System.Windows.Forms.DialogResult.OK)
+            {
+                return;
+            }
+            string fileName = mOpenFileDialog.FileName;
+            mTextFileName.Text = fileName;
+            mLabel5.Text = string.Format(AppServices.GetInstance().GetResourceString(StringTable.GetString260()), AudioInfo.GetFileLength(fileName));
+            mLabel6.Text = string.Format(AppServices.GetInstance().GetResourceString(StringTable.GetString261()), AudioInfo.GetSampleRate(fileName), AudioInfo.GetChannelCount(fileName));
+        }
+
+        private void TrackBarVolume_ValueChanged(object? sender, EventArgs e)
+        {
+            // A running player takes the new volume at once.
+            if (mInPlayMode && mPlayer != IntPtr.Zero)
+            {
+                string options = string.Format(StringTable.GetString188(), GetPlayVolume());
+                NativeAudio.SetSoundEffect(mPlayer, false, options);
+            }
+        }
+
+        private void OnPlayerStatusChanged(object? state)
+        {
+            mCurrentPosition = (int)state;
+            mPositionDisplay.Text = string.Format(StringTable.GetString262(), mCurrentPosition / 60, mCurrentPosition % 60);
+        }
+
+        private void OnDeviceChanged(object? state)
+        {
+            // The player has played to the end.
+            if (mInPlayMode)
+            {
+                StopPlay();
+            }
+        }
+
+        private void RemoveMonitorFFT()
+        {
+            mWaveData7 = null;
+            mCurrentPosition = 0;
+            mPositionDisplay.Text = string.Format(StringTable.GetString262(), 0, 0);
+        }
+
+        private async void RefreshDevicesAsync(bool showResult)
+        {
+            // Returns to the caller first; the refresh runs from the message loop.
+            await System.Threading.Tasks.Task.Yield();
+            InitAudioDevice();
+            InitOutputDeviceData(GetSelectedMonitorDeviceId());
+            DrawAudioDeviceEnableStateImage();
+            if (showResult)
+            {
+                AppServices.GetInstance().ShowMessage(string.Format(AppServices.GetInstance().GetResourceString(StringTable.GetString263()), mOutputDevices.Count));
+            }
+        }
+
+        private void UpdateDpiImages()
+        {
+            int scale;
+            using (Graphics graphics = CreateGraphics())
+            {
+                scale = Math.Max(1, (int)Math.Round(graphics.DpiX / 96f));
+            }
+            ApplyMenuImageScale(scale);
+            ApplyToolbarImageScale(scale);
+            ApplyStatusImageScale(scale);
+        }
+
+        private void SetToolMenuImages(ImageList imageList)
+        {
+            mMenuItem3.Image = imageList.Images[0];
+            mMenuItem4.Image = imageList.Images[1];
+            mMenuItem5.Image = imageList.Images[2];
+            mMenuItem6.Image = imageList.Images[3];
+        }
+
+        private string GetWindowText()
+        {
+            string title = AppServices.GetInstance().GetApplicationTitle();
+            if (AppServices.GetInstance().HasValidLicense() == false)
+            {
+                title = string.Format(AppServices.GetInstance().GetResourceString(StringTable.GetString264()), title);
+            }
+            return title;
+        }
+
+        /// <summary>
+        /// A green mark when the virtual device is installed, a red one when it is not.
+        /// </summary>
+        private void DrawAudioDeviceEnableStateImage()
+        {
+            Bitmap image = new Bitmap(16, 16);
+            using (Graphics graphics = Graphics.FromImage(image))
+            using (Brush brush = new SolidBrush(mLabelInstallState.ForeColor == Color.Red ? Color.Red : Color.LimeGreen))
+            {
+                graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+                graphics.FillEllipse(brush, 2, 2, 12, 12);
+            }
+            mLabel7.Image = image;
+            mLabel7.ImageAlign = ContentAlignment.MiddleLeft;
+            mLabel7.TextAlign = ContentAlignment.MiddleRight;
+        }
+
+        private void ShowRegisterForm()
+        {
+            AppServices.GetInstance().StartRegistration();
+            mWindowText = GetWindowText();
+            this.Text = mWindowText;
+        }
+
+        private void ShowAboutForm()
+        {
+            new FormAbout().ShowDialog(this);
+        }
+
+        private void ShowAudioDeviceSettings()
+        {
+            try
+            {
+                System.Diagnostics.Process.Start(StringTable.GetString189(), StringTable.GetString265());
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+            }
         }
 
         /// <summary>

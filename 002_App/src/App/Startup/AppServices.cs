@@ -13,9 +13,9 @@ namespace App.Startup
 {
     public enum ConnectionMode
     {
-        Standard = 0,
-        Professional = 1,
-        Enterprise = 2
+        ByLocaLFile = 0,
+        ByScriptFile = 1,
+        ByNetwork = 2
     }
 
     internal partial class AppServices : LicensedApplication
@@ -135,17 +135,17 @@ namespace App.Startup
 
         public String GetApplicationTitle()
         {
-            return GetLocalizedText(StringTable.GetString49());
+            return GetResourceString(StringTable.GetString49());
         }
 
         public String GetSettingsKey()
         {
-            return GetInstance().GetApplicationName() + StringTable.GetString94();
+            return GetInstance().GetProductName() + StringTable.GetString94();
         }
 
         public String GetSettingsValueName()
         {
-            return GetInstance().GetApplicationName() + StringTable.GetString95();
+            return GetInstance().GetProductName() + StringTable.GetString95();
         }
 
         public long GetRemainingTrialTicks()
@@ -571,7 +571,7 @@ namespace App.Startup
 
         public override String GetProductName()
         {
-            return AppServices.GetInstance().GetApplicationName();
+            return AppServices.GetInstance().GetProductName();
         }
 
         public async Task<bool> ValidateLicenseAsync(string licenseKey)

@@ -10,7 +10,7 @@ namespace App.Startup
     [StructLayout(LayoutKind.Sequential)]
     public class DeviceEntry
     {
-        public string PrimaryValue = StringTable.GetString63();
-        public string SecondaryValue = StringTable.GetString63();
+        public string mID = StringTable.GetString63();
+        public string mItemName = StringTable.GetString63();
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using GT;
 using SelraRex;
 using System.Runtime.InteropServices;
 using App.Strings;
