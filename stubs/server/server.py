@@ -19,7 +19,7 @@ LOG = os.environ.get("SERVER_LOG", os.path.join(HERE, "server.log"))
 class Handler(http.server.BaseHTTPRequestHandler):
     def do_POST(self):
         length = int(self.headers.get("Content-Length", 0))
-        fields = urllib.parse.parse_qs(self.rfile.read(length).decode("utf-8", "replace"))
+        fields = urllib.parse.parse_qs(self.rfile.read(length).decode("utf-8", "replace"), keep_blank_values=True)
         with open(LOG, "a") as log:
             log.write("refused %s %s\n" % (self.path, sorted(fields)))
         self.send_response(403)
