@@ -340,6 +340,8 @@ namespace VirtualMicrophoneApplication
             resources.ApplyResources(this.mByFileFilePlayControl, nameof(mByFileFilePlayControl));
             resources.ApplyResources(this.mLabel4, nameof(mLabel4));
             resources.ApplyResources(this.mButtonBrowse, nameof(mButtonBrowse));
+            resources.ApplyResources(this.mLabel5, nameof(mLabel5));
+            resources.ApplyResources(this.mLabel6, nameof(mLabel6));
             resources.ApplyResources(this.mInputVirtualMicPlayControl, nameof(mInputVirtualMicPlayControl));
             resources.ApplyResources(this.mLabel2, nameof(mLabel2));
             resources.ApplyResources(this.mLabel3, nameof(mLabel3));
