@@ -56,6 +56,20 @@ namespace VirtualMicrophone.Tests
                 Assert.Equal(Color.Red, Field<Label>(form, "mLabelInstallState").ForeColor);
                 Assert.True(Field<Button>(form, "mButtonInstall").Visible);
                 Assert.Equal("The microphone signal is unchanged.", Field<Label>(form, "mLabelMicVolumeHint").Text);
+
+                // A repaint of only the top strip, as when a window uncovers it, still lays the
+                // waveform baseline and the meter grid out over the whole chart.
+                foreach (var chart in new[] { ("mWaveformDisplay", 0.5, Color.FromArgb(0, 255, 0)), ("mSpectrumDisplay", 0.99, Color.FromArgb(0, 128, 128)) })
+                {
+                    Control control = Field<Control>(form, chart.Item1);
+                    using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
+                    using (Graphics graphics = Graphics.FromImage(bitmap))
+                    {
+                        Call(control, "OnPaint", new PaintEventArgs(graphics, new Rectangle(0, 0, control.Width, 20)));
+                        int y = (int)(control.Height * chart.Item2);
+                        Assert.Contains(Enumerable.Range(0, bitmap.Width), x => bitmap.GetPixel(x, y).ToArgb() == chart.Item3.ToArgb());
+                    }
+                }
                 form.Close();
 
                 // With the virtual device installed, its name is shown and it is left out of the

@@ -377,16 +377,16 @@ namespace SelraRex
         int BackUpLine(System.Windows.Forms.PaintEventArgs e)
         {
             BackColor = Color.Black;
-            // All geometry uses the clip rectangle, not ClientRectangle, so a partial invalidation
-            // lays out against the smaller area.
-            System.Drawing.Rectangle rct = e.ClipRectangle;
+            // All geometry uses ClientRectangle, not the clip rectangle, so a partial invalidation
+            // lays out against the whole control.
+            System.Drawing.Rectangle rct = ClientRectangle;
             int width = rct.Width - lef - rig;
 
             int hy = ((rct.Height - tcy - edge) / 2) + tcy;
 
             Color the_color = Palette.BaselineColor;
             int drawWidth = LogicalToDeviceUnits(2);
-            Pen p = new Pen(the_color, drawWidth);
+            using Pen p = new Pen(the_color, drawWidth);
             Point sp = new Point(lef, hy);
             Point ep = new Point(lef + width, hy);
             e.Graphics.DrawLine(p, sp, ep);
@@ -402,7 +402,7 @@ namespace SelraRex
         int BackUpLine2(System.Windows.Forms.PaintEventArgs e)
         {
             BackColor = Palette.BackgroundColor;
-            System.Drawing.Rectangle rct = e.ClipRectangle;
+            System.Drawing.Rectangle rct = ClientRectangle;
             int width = rct.Width - lef - rig;
             int height = rct.Height - tcy - edge;
 
@@ -423,9 +423,9 @@ namespace SelraRex
             int numTicksX = (width + tickSpacing) / (tickPerSpace + tickSpacing);
             int numTicksY = (height + tickSpacing) / (tickHeight + tickSpacing);
 
-            SolidBrush drky1 = new SolidBrush(Palette.LowBarColor);
-            SolidBrush drky2 = new SolidBrush(Palette.MidBarColor);
-            SolidBrush drky3 = new SolidBrush(Palette.HighBarColor);
+            using SolidBrush drky1 = new SolidBrush(Palette.LowBarColor);
+            using SolidBrush drky2 = new SolidBrush(Palette.MidBarColor);
+            using SolidBrush drky3 = new SolidBrush(Palette.HighBarColor);
             // Centres the columns in the width that is left over. In the example above, 9 columns
             // use 98 px, so offsetX = (100 - 99 + 1)/2 = 1.
             int offsetX = (width - numTicksX * (tickPerSpace + tickSpacing) + tickSpacing) / 2;
@@ -457,7 +457,7 @@ namespace SelraRex
                     // v is the cell's height above the bottom edge. It is compared with the Mid
                     // and High thresholds, which are also measured in pixels of the drawing
                     // height.
-                    int v = height - r.Y;
+                    int v = height + tcy - r.Y;
                     if (v >= tick_max && v <= tick_count_hi)
                     {
                         e.Graphics.FillRectangle(drky2, r);
@@ -491,7 +491,7 @@ namespace SelraRex
 
             if (poscount > 0)
             {
-                System.Drawing.Rectangle rct = e.ClipRectangle;
+                System.Drawing.Rectangle rct = ClientRectangle;
                 int width = rct.Width - lef - rig;
                 int height = rct.Height - tcy - edge;
 
@@ -593,7 +593,7 @@ namespace SelraRex
                             }
 
 
-                            SolidBrush br = new SolidBrush(Palette.WaveColor);
+                            using SolidBrush br = new SolidBrush(Palette.WaveColor);
 
                             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
                             e.Graphics.FillClosedCurve(br, pnts);
@@ -629,7 +629,7 @@ namespace SelraRex
                 return 0;
             }
 
-            System.Drawing.Rectangle rct = e.ClipRectangle;
+            System.Drawing.Rectangle rct = ClientRectangle;
             int width = rct.Width - lef - rig;
             int height = rct.Height - tcy - edge;
 
@@ -648,13 +648,14 @@ namespace SelraRex
             int numTicksX = (width + tickSpacing) / (tickPerSpace + tickSpacing);
             int numTicksY = (height + tickSpacing) / (tickHeight + tickSpacing);
 
-            SolidBrush drkg1 = new SolidBrush(Palette.LowPeakColor); SolidBrush drkg2 = new SolidBrush(Palette.MidPeakColor); SolidBrush drkg3 = new SolidBrush(Palette.HighPeakColor);
+            using SolidBrush drkg1 = new SolidBrush(Palette.LowPeakColor); using SolidBrush drkg2 = new SolidBrush(Palette.MidPeakColor); using SolidBrush drkg3 = new SolidBrush(Palette.HighPeakColor);
 
             // Avoids division by zero when the width is too small for a single column.
             if (numTicksX == 0) return 0;
             // Number of samples averaged into each column. If there are fewer samples than
-            // columns, nn is 0.
+            // columns, each column takes one sample and the columns past the last sample repeat it.
             int nn = poscount / numTicksX;
+            if (nn == 0) nn = 1;
 
 
             int offsetX = (width - numTicksX * (tickPerSpace + tickSpacing) + tickSpacing) / 2;
@@ -666,7 +667,7 @@ namespace SelraRex
                 for (int i = 0; i < nn; i++)
                 {
                     int index_d = index + i;
-                    if (index_d > poscount)
+                    if (index_d >= poscount)
                     {
                         index_d = poscount - 1;
                     }
@@ -674,8 +675,6 @@ namespace SelraRex
                     dbsx += posd * posd;
                 }
 
-                // With nn at 0 this divides 0.0 by 0 and gives NaN. Every comparison below is then
-                // false, so the NaN value is not clamped.
                 dbsx = dbsx / nn;
 
                 double zsx = Math.Sqrt(dbsx);
@@ -709,7 +708,7 @@ namespace SelraRex
                         recs.Y = height - ((rest - 1) * (tickHeight + tickSpacing)) + tcy;
                         recs.Height = tickHeight;
 
-                        int v = height - recs.Y;
+                        int v = height + tcy - recs.Y;
                         if (v >= tick_max && v <= tick_count_hi)
                         {
                             e.Graphics.FillRectangle(drkg2, recs);
@@ -758,7 +757,7 @@ namespace SelraRex
                         rec2.Y = height - (j * (tickHeight + tickSpacing)) + tcy;
                         rec2.Height = tickHeight;
                     }
-                    int v = height - rec2.Y;
+                    int v = height + tcy - rec2.Y;
                     if (v >= tick_max && v <= tick_count_hi)
                     {
                         e.Graphics.FillRectangle(drkg2, rec2);
