@@ -614,16 +614,19 @@ namespace VirtualMicrophoneApplication
                                     {
                                         // The handle is stored only after Play succeeds, so
                                         // mPlayer never points at a half-set-up player. If a later
-                                        // step fails, the new handle is not kept in mPlayer or
-                                        // torn down here.
+                                        // step fails, the steps that succeeded are undone and the
+                                        // new handle is freed here.
                                         mPlayer = newPlayer;
                                         return 0;
                                     }
+                                    NativeAudio.CloseDevice(newPlayer);
                                 }
                             }
                         }
                     }
+                    NativeAudio.UninitDevice(newPlayer);
                 }
+                NativeAudio.FreeTransferInstance(newPlayer);
             }
             return retValue;
         }
@@ -696,11 +699,14 @@ namespace VirtualMicrophoneApplication
                                         mPlayer = newPlayer;
                                         return 0;
                                     }
+                                    NativeAudio.CloseDevice(newPlayer);
                                 }
                             }
                         }
                     }
+                    NativeAudio.UninitDevice(newPlayer);
                 }
+                NativeAudio.FreeTransferInstance(newPlayer);
             }
             return retValue;
         }
@@ -1248,11 +1254,15 @@ namespace VirtualMicrophoneApplication
         }
 
         /// <summary>
-        /// Only the designer component container is disposed here. A stored player handle is not
-        /// released on dispose.
+        /// A player that is still playing is stopped and released, then the designer component
+        /// container is disposed.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && mInPlayMode)
+            {
+                StopPlay();
+            }
             if (disposing && components != null)
             {
                 components.Dispose();

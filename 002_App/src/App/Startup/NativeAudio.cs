@@ -199,11 +199,14 @@ namespace App.Startup
                     {
                         return instance;
                     }
+                    CloseDevice(instance);
                 }
+                UninitDevice(instance);
             }
+            FreeTransferInstance(instance);
 
-            // Every failed step yields the same IntPtr.Zero, so a caller cannot tell which step
-            // failed.
+            // The steps that succeeded are undone and the instance is freed. Every failed step
+            // yields the same IntPtr.Zero, so a caller cannot tell which step failed.
             return IntPtr.Zero;
         }
 

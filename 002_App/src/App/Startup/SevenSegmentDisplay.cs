@@ -104,7 +104,7 @@ namespace App.Startup
             segBrush = new SolidBrush(segColor);//画刷色
 
             //只容许在控件客户区中绘图
-            g.Clip = new Region(this.ClientRectangle);
+            g.SetClip(this.ClientRectangle);
             g.FillPath(segBrush, segPath);//用指定颜色填充路径
             segBrush.Dispose();//回收内存
             mx.Dispose();//回收内存
@@ -1005,6 +1005,7 @@ namespace App.Startup
             {
                 m_pathSeg[7].Transform(mx);
             }
+            mx.Dispose();
             // The flag is set only after all eight paths are complete. If an exception occurs
             // part-way through, the flag stays false and the paths are rebuilt on the next paint.
             b_SegInit = true;
@@ -1697,9 +1698,8 @@ namespace App.Startup
                     m_intervalRatio = 0.01f + value * 0.001f;
                     if(!m_IsInit)	 
 					{
-						// The cache is reset only outside BeginInit/EndInit. During
-						// initialization, b_SegInit stays as it was until something else clears
-						// it.
+						// The cache is reset here only outside BeginInit/EndInit. During
+						// initialization, EndInit clears b_SegInit.
 						b_SegInit = false;
 						base.Invalidate();
 					}
@@ -1804,7 +1804,7 @@ namespace App.Startup
         [Browsable(true)]
         [Category("Behavior")]
         [Description("Set the bevel rate of each segment")]
-        [DefaultValue(0.25)]
+        [DefaultValue(0.5f)]
         public float BevelRate
         {
             get
@@ -1870,7 +1870,7 @@ namespace App.Startup
         [Browsable(true)]
         [Category("Appearance")]
         [Description("Set text of the control")]
-        [DefaultValue("HELLO")]
+        [DefaultValue("")]
         public override string Text
         {
             get { return base.Text; }
@@ -1878,7 +1878,7 @@ namespace App.Startup
             {
                 // The text is stored in upper case because the digit tables only have cases for
                 // capital letters.
-                base.Text = value.ToUpper();
+                base.Text = value?.ToUpper();
                 if (!m_IsInit)	 
 				{
 					base.Invalidate();
@@ -1932,7 +1932,8 @@ namespace App.Startup
         /// </summary>
         void ISupportInitialize.BeginInit()
         {
-            // While initializing, property setters skip Invalidate. EndInit then repaints once.
+            // While initializing, property setters skip Invalidate. EndInit then rebuilds the
+            // segment outlines and repaints once.
             m_IsInit = true;
         }
 
@@ -1942,6 +1943,7 @@ namespace App.Startup
         void ISupportInitialize.EndInit()
         {
             m_IsInit = false;
+            b_SegInit = false;
             base.Invalidate();//引发绘图事件
         }
         #endregion
