@@ -59,15 +59,16 @@ namespace VirtualMicrophone.Tests
 
                 // A repaint of only the top strip, as when a window uncovers it, still lays the
                 // waveform baseline and the meter grid out over the whole chart.
-                foreach (var chart in new[] { ("mWaveformDisplay", 0.5, Color.FromArgb(0, 255, 0)), ("mSpectrumDisplay", 0.99, Color.FromArgb(0, 128, 128)) })
+                var charts = new (string field, double row, Color color)[] { ("mWaveformDisplay", 0.5, Color.FromArgb(0, 255, 0)), ("mSpectrumDisplay", 0.99, Color.FromArgb(0, 128, 128)) };
+                foreach (var chart in charts)
                 {
-                    Control control = Field<Control>(form, chart.Item1);
+                    Control control = Field<Control>(form, chart.field);
                     using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
                     using (Graphics graphics = Graphics.FromImage(bitmap))
                     {
                         Call(control, "OnPaint", new PaintEventArgs(graphics, new Rectangle(0, 0, control.Width, 20)));
-                        int y = (int)(control.Height * chart.Item2);
-                        Assert.Contains(Enumerable.Range(0, bitmap.Width), x => bitmap.GetPixel(x, y).ToArgb() == chart.Item3.ToArgb());
+                        int y = (int)(control.Height * chart.row);
+                        Assert.Contains(Enumerable.Range(0, bitmap.Width), x => bitmap.GetPixel(x, y).ToArgb() == chart.color.ToArgb());
                     }
                 }
                 form.Close();
