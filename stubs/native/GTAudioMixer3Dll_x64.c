@@ -20,17 +20,7 @@ typedef struct {
     int count;
 } Conv;
 
-static int ret(const char *what, int rc)
-{
-    gt_log(LIB, "%s rc=%d", what, rc);
-    return rc;
-}
-
-static const char *envor(const char *name, const char *def)
-{
-    const char *p = getenv(name);
-    return (p && *p) ? p : def;
-}
+#define ret(what, rc) gt_ret(LIB, what, rc)
 
 /* Add every "key<TAB>name" line of path as id = idpre+key, name = pre+name+suf. */
 static void add_file(Conv *c, const char *path, const char *idpre, const char *pre, const char *suf)
@@ -62,12 +52,12 @@ static void add_file(Conv *c, const char *path, const char *idpre, const char *p
 
 static int refresh(Conv *c)
 {
-    const char *state = envor("GT_DEVCON_STATE", "/tmp/gt-devcon-state.txt");
+    const char *state = gt_devcon_state();
     free(c->list);
     c->list = NULL;
     c->count = 0;
     if (c->output) {
-        add_file(c, envor("GT_AUDIO_DEVICES", "/tmp/gt-audio-devices.txt"), "", "", "");
+        add_file(c, gt_env("GT_AUDIO_DEVICES", "/tmp/gt-audio-devices.txt"), "", "", "");
         add_file(c, state, "{0.0.0.00000000}.", "Speakers (", ")");
     } else {
         add_file(c, state, "{0.0.1.00000000}.", "Microphone (", ")");

@@ -9,17 +9,7 @@
 
 #define LIB "GTDevCon2Dll_x64"
 
-static int ret(const char *what, int rc)
-{
-    gt_log(LIB, "%s rc=%d", what, rc);
-    return rc;
-}
-
-static const char *state_path(void)
-{
-    const char *p = getenv("GT_DEVCON_STATE");
-    return (p && *p) ? p : "/tmp/gt-devcon-state.txt";
-}
+#define ret(what, rc) gt_ret(LIB, what, rc)
 
 static char *trim(char *s)
 {
@@ -111,7 +101,7 @@ static int inf_scan(const char *text, int mode, const char *key, char *out, size
 
 static int count_installed(const char *hwid)
 {
-    FILE *f = fopen(state_path(), "r");
+    FILE *f = fopen(gt_devcon_state(), "r");
     char line[1024];
     int n = 0;
     if (!f)
@@ -158,7 +148,7 @@ int GTInstallDriver(const uint16_t *infPath, int size, const uint16_t *hardwareI
             name = unquote(name);
             if (count_installed(id) > 0) {
                 rc = 0;
-            } else if ((f = fopen(state_path(), "a"))) {
+            } else if ((f = fopen(gt_devcon_state(), "a"))) {
                 fprintf(f, "%s\t%s\n", id, name);
                 fclose(f);
                 rc = 0;
@@ -175,10 +165,10 @@ int GTInstallDriver(const uint16_t *infPath, int size, const uint16_t *hardwareI
 int GTRemoveDriver(const uint16_t *hardwareID, int size)
 {
     char *idbuf = u16_to_u8(hardwareID, size), *id = idbuf ? trim(idbuf) : NULL;
-    char *text = read_all(state_path()), *line, *save = NULL, key[1024];
+    char *text = read_all(gt_devcon_state()), *line, *save = NULL, key[1024];
     FILE *f;
     int removed = 0;
-    if (text && id && (f = fopen(state_path(), "w"))) {
+    if (text && id && (f = fopen(gt_devcon_state(), "w"))) {
         for (line = strtok_r(text, "\r\n", &save); line; line = strtok_r(NULL, "\r\n", &save)) {
             snprintf(key, sizeof key, "%s", line);
             key[strcspn(key, "\t")] = 0;

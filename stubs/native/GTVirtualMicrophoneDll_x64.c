@@ -39,17 +39,7 @@ typedef struct {
 } Inst;
 
 
-static int ret(const char *what, int rc)
-{
-    gt_log(LIB, "%s rc=%d", what, rc);
-    return rc;
-}
-
-static const char *mic_path(void)
-{
-    const char *p = getenv("VIRTUAL_MIC_OUTPUT");
-    return (p && *p) ? p : "/tmp/virtual-microphone.wav";
-}
+#define ret(what, rc) gt_ret(LIB, what, rc)
 
 static void put32(uint8_t *p, uint32_t v)
 {
@@ -418,7 +408,7 @@ int Start(void *p, double begin, double end)
         if (o->end < o->begin)
             o->end = o->begin;
     }
-    f = fopen(mic_path(), "wb");
+    f = fopen(gt_env("VIRTUAL_MIC_OUTPUT", "/tmp/virtual-microphone.wav"), "wb");
     if (f)
         write_header(f, o->rate, o->channels, 0);
     if (!f) {

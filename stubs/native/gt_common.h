@@ -1,5 +1,6 @@
 /* Shared helpers for the GT* stand-in libraries (header only, nothing exported):
- * UTF-16 <-> UTF-8 conversion and the optional one-line-per-call log. */
+ * UTF-16 <-> UTF-8 conversion, settings from the environment and the optional
+ * one-line-per-call log. */
 #ifndef GT_COMMON_H
 #define GT_COMMON_H
 
@@ -85,6 +86,19 @@ static inline void u8_to_u16(const char *s, uint16_t *buf, int cap)
     buf[n] = 0;
 }
 
+/* $name, or def when it is unset or empty. */
+static inline const char *gt_env(const char *name, const char *def)
+{
+    const char *p = getenv(name);
+    return (p && *p) ? p : def;
+}
+
+/* The installed virtual devices the DevCon stand-in keeps and the mixer stand-in lists. */
+static inline const char *gt_devcon_state(void)
+{
+    return gt_env("GT_DEVCON_STATE", "/tmp/gt-devcon-state.txt");
+}
+
 static char gt_log_file[512];
 
 /* RegisterGT(logName, len, logFile, len): remember the log file name (basename). */
@@ -109,11 +123,11 @@ static inline int gt_register(const uint16_t *name, int nlen, const uint16_t *fi
 /* Append one line to $GT_LOG_DIR/<logFile> (or <lib>.log before RegisterGT). */
 static inline void gt_log(const char *lib, const char *fmt, ...)
 {
-    const char *dir = getenv("GT_LOG_DIR");
+    const char *dir = gt_env("GT_LOG_DIR", NULL);
     char path[1024];
     FILE *f;
     va_list ap;
-    if (!dir || !*dir)
+    if (!dir)
         return;
     if (gt_log_file[0])
         snprintf(path, sizeof path, "%s/%s", dir, gt_log_file);
@@ -128,6 +142,13 @@ static inline void gt_log(const char *lib, const char *fmt, ...)
     va_end(ap);
     fputc('\n', f);
     fclose(f);
+}
+
+/* Log a call's result code under lib and return it. */
+static inline int gt_ret(const char *lib, const char *what, int rc)
+{
+    gt_log(lib, "%s rc=%d", what, rc);
+    return rc;
 }
 
 #endif
