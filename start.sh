@@ -11,7 +11,7 @@ export GT_AUDIO_DEVICES="${GT_AUDIO_DEVICES:-$top/stubs/native/devices.txt}"
 python3 "$top/stubs/server/server.py" 8765 &
 server=$!
 trap 'kill $server 2>/dev/null' EXIT
-exe="$top/002_App/bin/Debug/net48/VirtualMicrophone.exe"
+exe="$top/App/bin/Debug/net48/VirtualMicrophone.exe"
 if [ -n "${DISPLAY:-}" ]; then
     mono "$exe" "$@"
 else
