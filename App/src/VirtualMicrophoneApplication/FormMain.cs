@@ -21,8 +21,8 @@ namespace VirtualMicrophoneApplication
         private bool mInPlayMode;
         private bool mPlayMode;
         private SynchronizationContext? mSynchronizationContext = null;
-        private NativeAudio.StatusCallback mStatusCallback;
         private NativeAudio.ProgressCallback mProgressCallback;
+        private NativeAudio.CompleteCallback mCompleteCallback;
         private IContainer? components = null;
 
         private GroupBox mGroupBoxDevice;
@@ -137,8 +137,8 @@ namespace VirtualMicrophoneApplication
 
             // The delegates are kept in fields so they stay alive while native code holds them; a
             // delegate created inline could be garbage collected while the player still calls it.
-            mStatusCallback = new NativeAudio.StatusCallback(OnPlayerStatus);
-            mProgressCallback = new NativeAudio.ProgressCallback(OnPlayerProgress);
+            mProgressCallback = new NativeAudio.ProgressCallback(OnPlayerStatus);
+            mCompleteCallback = new NativeAudio.CompleteCallback(OnPlayerComplete);
             mPlayMode = false;
             mWaveformDisplay.MatchLabels(StringTable.GetString56(), StringTable.GetString156());
             mSpectrumDisplay.MatchLabels(StringTable.GetString56(), StringTable.GetString156());
@@ -590,10 +590,10 @@ namespace VirtualMicrophoneApplication
                 retValue = NativeAudio.InitDevice(newPlayer);
                 if (retValue == 0)
                 {
-                    retValue = NativeAudio.SetProgressCallback(newPlayer, mStatusCallback);
+                    retValue = NativeAudio.SetProgressCallback(newPlayer, mProgressCallback);
                     if (retValue == 0)
                     {
-                        retValue = NativeAudio.SetCompleteCallback(newPlayer, mProgressCallback);
+                        retValue = NativeAudio.SetCompleteCallback(newPlayer, mCompleteCallback);
                         if (retValue == 0)
                         {
                             // The volume is formatted into an options string, and that string is
@@ -680,10 +680,10 @@ namespace VirtualMicrophoneApplication
                 retValue = NativeAudio.InitDevice(newPlayer);
                 if (retValue == 0)
                 {
-                    retValue = NativeAudio.SetProgressCallback(newPlayer, mStatusCallback);
+                    retValue = NativeAudio.SetProgressCallback(newPlayer, mProgressCallback);
                     if (retValue == 0)
                     {
-                        retValue = NativeAudio.SetCompleteCallback(newPlayer, mProgressCallback);
+                        retValue = NativeAudio.SetCompleteCallback(newPlayer, mCompleteCallback);
                         if (retValue == 0)
                         {
                             string options = string.Format(StringTable.GetString188(), volume);
@@ -749,20 +749,20 @@ namespace VirtualMicrophoneApplication
         {
             if (mSynchronizationContext != null)
             {
-                // Native status callbacks may arrive on a non-UI thread, so the status is posted
+                // Native progress callbacks may arrive on a non-UI thread, so the status is posted
                 // to the captured context rather than touching controls here. If Load never ran
                 // and the context is null, the status is dropped.
                 mSynchronizationContext.Post(new SendOrPostCallback(OnPlayerStatusChanged), status);
             }
         }
 
-        private void OnPlayerProgress(int value)
+        private void OnPlayerComplete(int value)
         {
             if (mSynchronizationContext != null)
             {
-                // Progress values are posted to the UI thread like the status; with no captured
-                // context they are dropped.
-                mSynchronizationContext.Post(new SendOrPostCallback(OnDeviceChanged), value);
+                // The completion is posted to the UI thread like the status; with no captured
+                // context it is dropped.
+                mSynchronizationContext.Post(new SendOrPostCallback(OnPlaybackFinished), value);
             }
         }
 
@@ -1154,7 +1154,7 @@ namespace VirtualMicrophoneApplication
             mPositionDisplay.Text = string.Format(StringTable.GetString262(), mCurrentPosition / 60, mCurrentPosition % 60);
         }
 
-        private void OnDeviceChanged(object? state)
+        private void OnPlaybackFinished(object? state)
         {
             // The player has played to the end.
             if (mInPlayMode)

@@ -28,13 +28,13 @@ namespace App.Startup
         //# 回调方法。进度实时刷新
         //# ------------------------------------------
         [UnmanagedFunctionPointer(CallingConvention.StdCall)]
-        public delegate void StatusCallback(int a0, long a1, long a2);
+        public delegate void ProgressCallback(int a0, long a1, long a2);
 
         //# ------------------------------------------
         //# 回调方法。播放完毕
         //# ------------------------------------------
         [UnmanagedFunctionPointer(CallingConvention.StdCall)]
-        public delegate void ProgressCallback(int a0);
+        public delegate void CompleteCallback(int a0);
 
         //# ------------------------------------------
         //# 导入Dll
@@ -54,10 +54,10 @@ namespace App.Startup
         /// garbage collector can reclaim it.
         /// </summary>
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "SetCallbackOnProgress")]
-        static extern int SetCallbackOnProgress(IntPtr o0, StatusCallback a0);
+        static extern int SetCallbackOnProgress(IntPtr o0, ProgressCallback a0);
 
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "SetCallbackOnComplete")]
-        static extern int SetCallbackOnComplete(IntPtr o0, ProgressCallback a0);
+        static extern int SetCallbackOnComplete(IntPtr o0, CompleteCallback a0);
 
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "Init")]
         static extern int Init(IntPtr o0);
@@ -117,12 +117,12 @@ namespace App.Startup
             return FreeAudioTransferInstance(o0);
         }
 
-        public static int SetProgressCallback(IntPtr o0, StatusCallback a0)
+        public static int SetProgressCallback(IntPtr o0, ProgressCallback a0)
         {
             return SetCallbackOnProgress(o0, a0);
         }
 
-        public static int SetCompleteCallback(IntPtr o0, ProgressCallback a0)
+        public static int SetCompleteCallback(IntPtr o0, CompleteCallback a0)
         {
             return SetCallbackOnComplete(o0, a0);
         }
