@@ -10,7 +10,7 @@ namespace App.Startup
         //# 导入Dll
         //# ------------------------------------------
         [DllImport("GTAudioInfoDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "RegisterGT")]
-        static extern int RegisterGT(string a0, int a1, string a2, int a3);
+        static extern int RegisterGT(string log, int log_size, string log_file, int log_file_size);
 
         /// <summary>
         /// Length comes back as a double, while sample rate and channel count come back as int.

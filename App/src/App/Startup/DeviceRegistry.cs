@@ -60,41 +60,41 @@ namespace App.Startup
         //# 导入Dll
         //# ------------------------------------------
         [DllImport("GTAudioMixer3Dll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "RegisterGT")]
-        static extern int RegisterGT(string a0, int a1, string a2, int a3);
+        static extern int RegisterGT(string log, int log_size, string log_file, int log_file_size);
 
         [DllImport("GTAudioMixer3Dll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "WaveIn_NewConverterInstance")]
         static extern IntPtr WaveIn_NewConverterInstance();
 
         [DllImport("GTAudioMixer3Dll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "WaveIn_FreeConverterInstance")]
-        static extern int WaveIn_FreeConverterInstance(IntPtr o);
+        static extern int WaveIn_FreeConverterInstance(IntPtr instance);
 
         [DllImport("GTAudioMixer3Dll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "WaveIn_SetDeviceChangedCallback")]
-        static extern int WaveIn_SetDeviceChangedCallback(IntPtr o, WaveInDeviceCallback callback);
+        static extern int WaveIn_SetDeviceChangedCallback(IntPtr instance, WaveInDeviceCallback callback);
 
         [DllImport("GTAudioMixer3Dll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "WaveIn_GetEndPointCount")]
-        static extern int WaveIn_GetEndPointCount(IntPtr o, int state);
+        static extern int WaveIn_GetEndPointCount(IntPtr instance, int state);
 
         /// <summary>
         /// Native code fills the two StringBuilders up to the sizes given after each one, and
         /// writes role and isDisConnected through the out parameters.
         /// </summary>
         [DllImport("GTAudioMixer3Dll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "WaveIn_GetEndPointValue")]
-        static extern int WaveIn_GetEndPointValue(IntPtr o, int state, int index, StringBuilder deviceID, int deviceID_size, StringBuilder deviceName, int deviceName_size, out int role, out bool isDisConnected);
+        static extern int WaveIn_GetEndPointValue(IntPtr instance, int state, int index, StringBuilder deviceID, int deviceID_size, StringBuilder deviceName, int deviceName_size, out int role, out bool isDisConnected);
 
         [DllImport("GTAudioMixer3Dll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "WaveOut_NewConverterInstance")]
         static extern IntPtr WaveOut_NewConverterInstance();
 
         [DllImport("GTAudioMixer3Dll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "WaveOut_FreeConverterInstance")]
-        static extern int WaveOut_FreeConverterInstance(IntPtr o);
+        static extern int WaveOut_FreeConverterInstance(IntPtr instance);
 
         [DllImport("GTAudioMixer3Dll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "WaveOut_SetDeviceChangedCallback")]
-        static extern int WaveOut_SetDeviceChangedCallback(IntPtr o, WaveOutDeviceCallback callback);
+        static extern int WaveOut_SetDeviceChangedCallback(IntPtr instance, WaveOutDeviceCallback callback);
 
         [DllImport("GTAudioMixer3Dll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "WaveOut_GetEndPointCount")]
-        static extern int WaveOut_GetEndPointCount(IntPtr o, int state);
+        static extern int WaveOut_GetEndPointCount(IntPtr instance, int state);
 
         [DllImport("GTAudioMixer3Dll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "WaveOut_GetEndPointValue")]
-        static extern int WaveOut_GetEndPointValue(IntPtr o, int state, int index, StringBuilder deviceID, int deviceID_size, StringBuilder deviceName, int deviceName_size, out int role, out bool isDisConnected);
+        static extern int WaveOut_GetEndPointValue(IntPtr instance, int state, int index, StringBuilder deviceID, int deviceID_size, StringBuilder deviceName, int deviceName_size, out int role, out bool isDisConnected);
 
 
         //# ------------------------------------------
@@ -180,12 +180,12 @@ namespace App.Startup
             int deviceID_name_size = 256;
             System.Text.StringBuilder deviceIDBuilder = new StringBuilder(deviceID_name_size);
             System.Text.StringBuilder deviceNameBuilder = new StringBuilder(deviceID_name_size);
-            int property_a0 = 0;
-            bool property_a1 = false;
+            int role = 0;
+            bool isDisConnected = false;
 
             // Role and the disconnected flag are read into locals and dropped. Only the ID and
             // name reach the caller.
-            int result = WaveIn_GetEndPointValue(waveInInstance, state, index, deviceIDBuilder, deviceID_name_size, deviceNameBuilder, deviceID_name_size, out property_a0, out property_a1);
+            int result = WaveIn_GetEndPointValue(waveInInstance, state, index, deviceIDBuilder, deviceID_name_size, deviceNameBuilder, deviceID_name_size, out role, out isDisConnected);
 
             // The builders are read even when result is nonzero. On failure the outputs hold
             // whatever the builders contain and are never null.
@@ -247,10 +247,10 @@ namespace App.Startup
             int deviceID_name_size = 256;
             System.Text.StringBuilder deviceIDBuilder = new StringBuilder(deviceID_name_size);
             System.Text.StringBuilder deviceNameBuilder = new StringBuilder(deviceID_name_size);
-            int property_a0 = 0;
-            bool property_a1 = false;
+            int role = 0;
+            bool isDisConnected = false;
 
-            int result = WaveOut_GetEndPointValue(waveOutInstance, state, index, deviceIDBuilder, deviceID_name_size, deviceNameBuilder, deviceID_name_size, out property_a0, out property_a1);
+            int result = WaveOut_GetEndPointValue(waveOutInstance, state, index, deviceIDBuilder, deviceID_name_size, deviceNameBuilder, deviceID_name_size, out role, out isDisConnected);
 
             deviceID = deviceIDBuilder.ToString();
             deviceName = deviceNameBuilder.ToString();

@@ -28,7 +28,7 @@ namespace App.Startup
         //# 导入Dll
         //# ------------------------------------------
         [DllImport("GTDevCon2Dll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "RegisterGT")]
-        static extern int RegisterGT(string a0, int a1, string a2, int a3);
+        static extern int RegisterGT(string log, int log_size, string log_file, int log_file_size);
 
         /// <summary>
         /// Each size argument is the string's Length, which is a count of UTF-16 characters because

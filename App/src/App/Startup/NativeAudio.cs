@@ -28,25 +28,25 @@ namespace App.Startup
         //# 回调方法。进度实时刷新
         //# ------------------------------------------
         [UnmanagedFunctionPointer(CallingConvention.StdCall)]
-        public delegate void ProgressCallback(int a0, long a1, long a2);
+        public delegate void ProgressCallback(int status, long begin, long end);
 
         //# ------------------------------------------
         //# 回调方法。播放完毕
         //# ------------------------------------------
         [UnmanagedFunctionPointer(CallingConvention.StdCall)]
-        public delegate void CompleteCallback(int a0);
+        public delegate void CompleteCallback(int value);
 
         //# ------------------------------------------
         //# 导入Dll
         //# ------------------------------------------
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "RegisterGT")]
-        static extern int RegisterGT(string a0, int a1, string a2, int a3);
+        static extern int RegisterGT(string log, int log_size, string log_file, int log_file_size);
 
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "NewAudioTransferInstance")]
         static extern IntPtr NewAudioTransferInstance(int type);
 
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "FreeAudioTransferInstance")]
-        static extern int FreeAudioTransferInstance(IntPtr o0);
+        static extern int FreeAudioTransferInstance(IntPtr instance);
 
         /// <summary>
         /// Native code keeps only a function pointer to the delegate. The caller must hold a
@@ -54,44 +54,44 @@ namespace App.Startup
         /// garbage collector can reclaim it.
         /// </summary>
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "SetCallbackOnProgress")]
-        static extern int SetCallbackOnProgress(IntPtr o0, ProgressCallback a0);
+        static extern int SetCallbackOnProgress(IntPtr instance, ProgressCallback callback);
 
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "SetCallbackOnComplete")]
-        static extern int SetCallbackOnComplete(IntPtr o0, CompleteCallback a0);
+        static extern int SetCallbackOnComplete(IntPtr instance, CompleteCallback callback);
 
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "Init")]
-        static extern int Init(IntPtr o0);
+        static extern int Init(IntPtr instance);
 
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "Uninit")]
-        static extern int Uninit(IntPtr o0);
+        static extern int Uninit(IntPtr instance);
 
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "Open")]
-        static extern int Open(IntPtr o0, string wav_path, int wav_path_size);
+        static extern int Open(IntPtr instance, string wav_path, int wav_path_size);
 
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "Close")]
-        static extern int Close(IntPtr o0);
+        static extern int Close(IntPtr instance);
 
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "Start")]
-        static extern int Start(IntPtr o0, double startPositionSeconds, double endPositionSeconds);
+        static extern int Start(IntPtr instance, double startPositionSeconds, double endPositionSeconds);
 
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "Stop")]
-        static extern int Stop(IntPtr o0);
+        static extern int Stop(IntPtr instance);
 
         /// <summary>
         /// This entry marshals json as ANSI, unlike the rest of the library. Non-ASCII characters
         /// in the JSON therefore pass through the system code page.
         /// </summary>
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Ansi, EntryPoint = "EnableSoundEffect")]
-        static extern int EnableSoundEffect(IntPtr o0, bool flag, string json);
+        static extern int EnableSoundEffect(IntPtr instance, bool flag, string json);
 
         /// <summary>
         /// bufferSize is passed separately from the array, so keep it no larger than buffer.Length.
         /// </summary>
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "ReadAudioDisplayData")]
-        static extern int ReadAudioDisplayData(IntPtr o0, double[] buffer, int bufferSize);
+        static extern int ReadAudioDisplayData(IntPtr instance, double[] buffer, int bufferSize);
 
         [DllImport("GTVirtualMicrophoneDll_x64.dll", CallingConvention = CallingConvention.StdCall, CharSet = CharSet.Unicode, EntryPoint = "GetStatus")]
-        static extern int GetStatus(IntPtr o0);
+        static extern int GetStatus(IntPtr instance);
 
         /// <summary>
         /// This call takes no instance, so it is not tied to any single transfer instance.
@@ -112,68 +112,68 @@ namespace App.Startup
             return NewAudioTransferInstance(type);
         }
 
-        public static int FreeTransferInstance(IntPtr o0)
+        public static int FreeTransferInstance(IntPtr instance)
         {
-            return FreeAudioTransferInstance(o0);
+            return FreeAudioTransferInstance(instance);
         }
 
-        public static int SetProgressCallback(IntPtr o0, ProgressCallback a0)
+        public static int SetProgressCallback(IntPtr instance, ProgressCallback callback)
         {
-            return SetCallbackOnProgress(o0, a0);
+            return SetCallbackOnProgress(instance, callback);
         }
 
-        public static int SetCompleteCallback(IntPtr o0, CompleteCallback a0)
+        public static int SetCompleteCallback(IntPtr instance, CompleteCallback callback)
         {
-            return SetCallbackOnComplete(o0, a0);
+            return SetCallbackOnComplete(instance, callback);
         }
 
-        public static int InitDevice(IntPtr o0)
+        public static int InitDevice(IntPtr instance)
         {
-            return Init(o0);
+            return Init(instance);
         }
 
-        public static int UninitDevice(IntPtr o0)
+        public static int UninitDevice(IntPtr instance)
         {
-            return Uninit(o0);
+            return Uninit(instance);
         }
 
         /// <summary>
         /// wav_path_size is forwarded as given, not taken from wav_path.Length as in the other
         /// wrappers.
         /// </summary>
-        public static int OpenDevice(IntPtr o0, string wav_path, int wav_path_size)
+        public static int OpenDevice(IntPtr instance, string wav_path, int wav_path_size)
         {
-            return Open(o0, wav_path, wav_path_size);
+            return Open(instance, wav_path, wav_path_size);
         }
 
-        public static int CloseDevice(IntPtr o0)
+        public static int CloseDevice(IntPtr instance)
         {
-            return Close(o0);
+            return Close(instance);
         }
 
-        public static int StartCapture(IntPtr o0, double startPositionSeconds, double endPositionSeconds)
+        public static int StartCapture(IntPtr instance, double startPositionSeconds, double endPositionSeconds)
         {
-            return Start(o0, startPositionSeconds, endPositionSeconds);
+            return Start(instance, startPositionSeconds, endPositionSeconds);
         }
 
-        public static int StopCapture(IntPtr o0)
+        public static int StopCapture(IntPtr instance)
         {
-            return Stop(o0);
+            return Stop(instance);
         }
 
-        public static int SetSoundEffect(IntPtr o0, bool flag, string json)
+        public static int SetSoundEffect(IntPtr instance, bool flag, string json)
         {
-            return EnableSoundEffect(o0, flag, json);
+            return EnableSoundEffect(instance, flag, json);
         }
 
-        public static int ReadDisplayData(IntPtr o0, double[] buffer, int bufferSize)
+        public static int ReadDisplayData(IntPtr instance, double[] buffer, int bufferSize)
         {
-            return ReadAudioDisplayData(o0, buffer, bufferSize);
+            return ReadAudioDisplayData(instance, buffer, bufferSize);
         }
 
-        public static int GetDeviceStatus(IntPtr o0)
+        public static int GetDeviceStatus(IntPtr instance)
         {
-            return GetStatus(o0);
+            return GetStatus(instance);
         }
 
         public static int ClearDeviceBuffer()
@@ -213,22 +213,22 @@ namespace App.Startup
         // [摘要]
         // 停止播放，关闭、反初始化并释放一个实例。
         // !!! 返回0表示成功，否则返回出错步骤的错误值
-        public static int ReleaseDevice(IntPtr o0)
+        public static int ReleaseDevice(IntPtr instance)
         {
             int result = 0;
             // Teardown runs stop, close, uninit, free, the reverse of CreateDevice. The first
             // nonzero result ends the chain and is returned. Later steps are then skipped,
             // including FreeTransferInstance.
-            result = StopCapture(o0);
+            result = StopCapture(instance);
             if (0 == result)
             {
-                result = CloseDevice(o0);
+                result = CloseDevice(instance);
                 if (0 == result)
                 {
-                    result = UninitDevice(o0);
+                    result = UninitDevice(instance);
                     if (0 == result)
                     {
-                        result = FreeTransferInstance(o0);
+                        result = FreeTransferInstance(instance);
                         if (0 == result)
                         {
                             return 0;
