@@ -133,7 +133,7 @@ namespace VirtualMicrophone.Tests
                 Assert.False(Field<GroupBox>(form, "mGroupBoxSource").Enabled);
                 Assert.True(PumpUntil(() => Field<int>(form, "mCurrentPosition") >= 1));
                 Assert.Equal("00-01", Field<SevenSegmentDisplay>(form, "mPositionDisplay").Text);
-                Assert.Contains(Field<double[]>(form, "mWaveData7"), value => value != 0);
+                Assert.Contains(Field<double[]>(form, "mWaveData"), value => value != 0);
                 Assert.True(PumpUntil(() => !Playing(form)));
                 Assert.Equal("Start", Field<Button>(form, "mButtonStartStop").Text);
                 Assert.True(Field<ToolStripButton>(form, "mToolButtonStart").Enabled);
@@ -221,9 +221,9 @@ namespace VirtualMicrophone.Tests
             {
                 FormMain form = Open();
                 Dialogs.Clear();
-                Field<CheckBox>(form, "mCheckShowText").Checked = true;
+                Field<CheckBox>(form, "mCheckGain").Checked = true;
                 Assert.Single(Dialogs);
-                Assert.False(Field<CheckBox>(form, "mCheckShowText").Checked);
+                Assert.False(Field<CheckBox>(form, "mCheckGain").Checked);
                 Assert.False(Field<TrackBar>(form, "mTrackBarGain").Enabled);
 
                 Field<TrackBar>(form, "mTrackBarGain").Value = 80;
@@ -269,7 +269,7 @@ namespace VirtualMicrophone.Tests
                 Assert.Equal(1, Field<ComboBox>(form, "comboMonitorAudioDevice").Items.Count);
                 File.AppendAllText(Devices, "{0.0.0.00000000}.{headphones}\tHeadphones (Test Audio)\n");
                 Dialogs.Clear();
-                Field<ToolStripMenuItem>(form, "mMenuItem2").PerformClick();
+                Field<ToolStripMenuItem>(form, "mMenuItemRefreshDevices").PerformClick();
                 Assert.True(PumpUntil(() => Dialogs.Count == 1));
                 Assert.Equal(2, Field<ComboBox>(form, "comboMonitorAudioDevice").Items.Count);
                 form.Close();
@@ -287,22 +287,22 @@ namespace VirtualMicrophone.Tests
                 var links = new (string field, string target)[]
                 {
                     ("mButtonDeviceSettings", "ms-settings:sound"),
-                    ("mMenuItem5", server + "playlist.html"),
-                    ("mMenuItem9", server + "products/tap-vocal.html"),
-                    ("mMenuItem10", server + "products/tap-mp3.html"),
-                    ("mMenuItem11", server + "products/tap-mp3-converter.html"),
-                    ("mMenuItem12", server + "products/tap-mp3-recorder.html"),
-                    ("mMenuItem13", server + "products/tap-blue-vocal.html"),
-                    ("mMenuItem14", server + "products/tap-md-sound.html"),
-                    ("mMenuItem15", server + "products/tap-v-sound.html"),
-                    ("mMenuItem16", server + "products/tap-video-converter.html"),
-                    ("mMenuItem17", server + "products/tap-video-downloader.html"),
-                    ("mMenuItem20", server + "tutorials.html"),
-                    ("mMenuItem21", server + "index.html"),
-                    ("mMenuItem22", server + "facebook.html"),
-                    ("mMenuItem23", StringTable.GetString190()),
-                    ("mMenuItem26", server + "order.html"),
-                    ("mToolButton5", server + "index.html"),
+                    ("mMenuItemPlaylistWeb", server + "playlist.html"),
+                    ("mMenuItemTapVocal", server + "products/tap-vocal.html"),
+                    ("mMenuItemTapMP3", server + "products/tap-mp3.html"),
+                    ("mMenuItemTapMP3Conv", server + "products/tap-mp3-converter.html"),
+                    ("mMenuItemTapMP3RD", server + "products/tap-mp3-recorder.html"),
+                    ("mMenuItemTapBlue", server + "products/tap-blue-vocal.html"),
+                    ("mMenuItemTapMDSound", server + "products/tap-md-sound.html"),
+                    ("mMenuItemTapVSound", server + "products/tap-v-sound.html"),
+                    ("mMenuItemTapVideoConv", server + "products/tap-video-converter.html"),
+                    ("mMenuItemTapVideoDownloader", server + "products/tap-video-downloader.html"),
+                    ("mMenuItemTutorials", server + "tutorials.html"),
+                    ("mMenuItemHomePage", server + "index.html"),
+                    ("mMenuItemLike", server + "facebook.html"),
+                    ("mMenuItemVisitWebsite", StringTable.GetString190()),
+                    ("mMenuItemOrder", server + "order.html"),
+                    ("mToolButtonHomePage", server + "index.html"),
                     ("mButtonOrder", server + "order.html"),
                 };
                 foreach (var link in links)
@@ -321,7 +321,7 @@ namespace VirtualMicrophone.Tests
                     Assert.Equal(link.target, ExplorerTargets().Last());
                 }
 
-                Field<ToolStripMenuItem>(form, "mMenuItem29").PerformClick();
+                Field<ToolStripMenuItem>(form, "mMenuItemExit").PerformClick();
                 Assert.True(form.IsDisposed);
             });
         }

@@ -36,44 +36,44 @@ namespace VirtualMicrophoneApplication
         private ToolStripMenuItem mMenuItemStop;
         private ToolStripSeparator mMenuSeparator1;
         private ToolStripMenuItem mMenuItemSettings;
-        private ToolStripMenuItem mMenuItem1;
-        private ToolStripMenuItem mMenuItem2;
-        private ToolStripMenuItem mMenuItem3;
-        private ToolStripMenuItem mMenuItem4;
-        private ToolStripMenuItem mMenuItem5;
-        private ToolStripMenuItem mMenuItem6;
-        private ToolStripMenuItem mMenuItem7;
+        private ToolStripMenuItem mMenuItemTools;
+        private ToolStripMenuItem mMenuItemRefreshDevices;
+        private ToolStripMenuItem mMenuItemCheckUpdate;
+        private ToolStripMenuItem mMenuItemCheckPlayListUpdate;
+        private ToolStripMenuItem mMenuItemPlaylistWeb;
+        private ToolStripMenuItem mMenuItemMoreProducts;
+        private ToolStripMenuItem mMenuItemAudioProducts;
         private ToolStripSeparator mMenuSeparator2;
-        private ToolStripMenuItem mMenuItem8;
+        private ToolStripMenuItem mMenuItemRecordingProducts;
         private ToolStripSeparator mMenuSeparator3;
-        private ToolStripMenuItem mMenuItem9;
-        private ToolStripMenuItem mMenuItem10;
-        private ToolStripMenuItem mMenuItem11;
+        private ToolStripMenuItem mMenuItemTapVocal;
+        private ToolStripMenuItem mMenuItemTapMP3;
+        private ToolStripMenuItem mMenuItemTapMP3Conv;
         private ToolStripSeparator mMenuSeparator4;
-        private ToolStripMenuItem mMenuItem12;
-        private ToolStripMenuItem mMenuItem13;
-        private ToolStripMenuItem mMenuItem14;
+        private ToolStripMenuItem mMenuItemTapMP3RD;
+        private ToolStripMenuItem mMenuItemTapBlue;
+        private ToolStripMenuItem mMenuItemTapMDSound;
         private ToolStripSeparator mMenuSeparator5;
-        private ToolStripMenuItem mMenuItem15;
-        private ToolStripMenuItem mMenuItem16;
-        private ToolStripMenuItem mMenuItem17;
-        private ToolStripMenuItem mMenuItem18;
-        private ToolStripMenuItem mMenuItem19;
-        private ToolStripMenuItem mMenuItem20;
-        private ToolStripMenuItem mMenuItem21;
-        private ToolStripMenuItem mMenuItem22;
-        private ToolStripMenuItem mMenuItem23;
-        private ToolStripMenuItem mMenuItem24;
-        private ToolStripMenuItem mMenuItem25;
-        private ToolStripMenuItem mMenuItem26;
-        private ToolStripMenuItem mMenuItem27;
+        private ToolStripMenuItem mMenuItemTapVSound;
+        private ToolStripMenuItem mMenuItemTapVideoConv;
+        private ToolStripMenuItem mMenuItemTapVideoDownloader;
+        private ToolStripMenuItem mMenuItemVideoProducts;
+        private ToolStripMenuItem mMenuItemHelp;
+        private ToolStripMenuItem mMenuItemTutorials;
+        private ToolStripMenuItem mMenuItemHomePage;
+        private ToolStripMenuItem mMenuItemLike;
+        private ToolStripMenuItem mMenuItemVisitWebsite;
+        private ToolStripMenuItem mMenuItemRegister;
+        private ToolStripMenuItem mMenuItemResetAudio;
+        private ToolStripMenuItem mMenuItemOrder;
+        private ToolStripMenuItem mMenuItemAbout;
         private ToolStrip mToolStrip;
         private ToolStripButton mToolButtonStart;
         private ToolStripButton mToolButtonStop;
         private ToolStripSeparator mToolSeparator1;
-        private ToolStripButton mToolButton3;
-        private ToolStripButton mToolButton4;
-        private ToolStripButton mToolButton5;
+        private ToolStripButton mToolButtonRegister;
+        private ToolStripButton mToolButtonAbout;
+        private ToolStripButton mToolButtonHomePage;
         private StatusStrip mStatusStrip;
         private Label mLabelStatus;
         private ImageList mMenuImageList16;
@@ -88,44 +88,44 @@ namespace VirtualMicrophoneApplication
         private ImageList mHelpMenuImageList16;
         private ImageList mHelpMenuImageList24;
         private ImageList mHelpMenuImageList32;
-        private ToolStripButton mToolButton2;
+        private ToolStripButton mToolButtonSettings;
         private ToolStripSeparator mToolSeparator2;
         private OpenFileDialog mOpenFileDialog;
         private System.Windows.Forms.Timer mPlayingTimer;
         private GroupBox mLocalFilePlayControl;
-        private Label mLabel1;
+        private Label mLabelDefaultDeviceHint;
         private GroupBox mInputVirtualMicPlayControl;
         private ComboBox comboMonitorAudioDevice;
-        private Label mLabel2;
-        private Label mLabel3;
+        private Label mLabelMonitorDevice;
+        private Label mLabelMonitorDeviceHint;
         private GroupBox mByFileFilePlayControl;
         private Button mButtonBrowse;
         private TextBox mTextFileName;
-        private Label mLabel4;
-        private Label mLabel5;
-        private Label mLabel6;
+        private Label mLabelFile;
+        private Label mLabelFileLength;
+        private Label mLabelFileFormat;
         private TrackBar mTrackBarVolume;
         private GroupBox mGroupBoxGain;
         private TrackBar mTrackBarGain;
-        private CheckBox mCheckShowText;
+        private CheckBox mCheckGain;
         private Label mLabelVolumeValue;
         private Label mLabelVolume;
         private Label mLabelMicVolumeHint;
         private LinkLabel mLinkLabelInstall;
-        private ToolStripMenuItem mMenuItem28;
+        private ToolStripMenuItem mMenuItemInstall;
         private GroupBox mGroupBoxInstall;
-        private Label mLabel7;
+        private Label mLabelDevice;
         private Label mLabelInstallState;
         private Button mButtonInstall;
         private System.Windows.Forms.Timer mDeviceTimer;
         private ToolStripSeparator mMenuSeparator6;
-        private ToolStripMenuItem mMenuItem29;
+        private ToolStripMenuItem mMenuItemExit;
 
         private string mPlayerWindowTitle = "";
 
         private IntPtr mPlayer = System.IntPtr.Zero;
 
-        private double[] mWaveData7;
+        private double[] mWaveData;
 
         private List<DeviceEntry> mOutputDevices = new List<DeviceEntry>();
 
@@ -156,8 +156,8 @@ namespace VirtualMicrophoneApplication
             // The device list is built without a preferred device ID, so the first entry is
             // selected when the list is not empty.
             InitOutputDeviceData(StringTable.GetString63());
-            mCheckShowText.Checked = false;
-            // Gain controls start disabled to match the show-text checkbox being cleared just
+            mCheckGain.Checked = false;
+            // Gain controls start disabled to match the gain checkbox being cleared just
             // above.
             SetGainControlsEnabled(false);
             DrawAudioDeviceEnableStateImage();
@@ -315,19 +315,19 @@ namespace VirtualMicrophoneApplication
             mMenuItemStart.Image = imageList.Images[0];
             mMenuItemStop.Image = imageList.Images[1];
             mMenuItemSettings.Image = imageList.Images[2];
-            mMenuItem2.Image = imageList.Images[3];
-            mMenuItem28.Image = imageList.Images[4];
+            mMenuItemRefreshDevices.Image = imageList.Images[3];
+            mMenuItemInstall.Image = imageList.Images[4];
         }
 
         private void SetHelpMenuImages(ImageList imageList)
         {
-            mMenuItem20.Image = imageList.Images[0];
-            mMenuItem21.Image = imageList.Images[1];
-            mMenuItem23.Image = imageList.Images[2];
-            mMenuItem24.Image = imageList.Images[3];
-            mMenuItem25.Image = imageList.Images[4];
-            mMenuItem26.Image = imageList.Images[5];
-            mMenuItem27.Image = imageList.Images[6];
+            mMenuItemTutorials.Image = imageList.Images[0];
+            mMenuItemHomePage.Image = imageList.Images[1];
+            mMenuItemVisitWebsite.Image = imageList.Images[2];
+            mMenuItemRegister.Image = imageList.Images[3];
+            mMenuItemResetAudio.Image = imageList.Images[4];
+            mMenuItemOrder.Image = imageList.Images[5];
+            mMenuItemAbout.Image = imageList.Images[6];
         }
 
         /// <summary>
@@ -360,10 +360,10 @@ namespace VirtualMicrophoneApplication
             // Each toolbar image list must hold at least six images, or these index lookups throw.
             mToolButtonStart.Image = imageList.Images[0];
             mToolButtonStop.Image = imageList.Images[1];
-            mToolButton2.Image = imageList.Images[2];
-            mToolButton3.Image = imageList.Images[3];
-            mToolButton4.Image = imageList.Images[4];
-            mToolButton5.Image = imageList.Images[5];
+            mToolButtonSettings.Image = imageList.Images[2];
+            mToolButtonRegister.Image = imageList.Images[3];
+            mToolButtonAbout.Image = imageList.Images[4];
+            mToolButtonHomePage.Image = imageList.Images[5];
         }
 
         private void ApplyStatusImageScale(int scale)
@@ -1003,9 +1003,9 @@ namespace VirtualMicrophoneApplication
             mLabelMicVolumeHint.Text = textString;
         }
 
-        private void CheckShowText_CheckedChanged(object? sender, EventArgs e)
+        private void CheckGain_CheckedChanged(object? sender, EventArgs e)
         {
-            bool checkResult = mCheckShowText.Checked;
+            bool checkResult = mCheckGain.Checked;
             // Unregistered users cannot turn the option on. The box is unchecked again after the
             // prompt, which fires this handler once more with false and disables the gain
             // controls.
@@ -1021,7 +1021,7 @@ namespace VirtualMicrophoneApplication
                     }
                     // Resetting Checked re-enters this handler; that call takes the unchecked
                     // branch and returns without showing a prompt.
-                    mCheckShowText.Checked = false;
+                    mCheckGain.Checked = false;
                     return;
                 }
             }
@@ -1058,7 +1058,7 @@ namespace VirtualMicrophoneApplication
             // The volume trackbar gives 0 to 1; with the gain option on, the gain percentage
             // scales it further.
             double volume = mTrackBarVolume.Value / 100.0;
-            if (mCheckShowText.Checked)
+            if (mCheckGain.Checked)
             {
                 volume = volume * mTrackBarGain.Value / 100.0;
             }
@@ -1101,7 +1101,7 @@ namespace VirtualMicrophoneApplication
             {
                 mInPlayMode = true;
                 SetUIState(false);
-                mWaveData7 = new double[BuffInouteSampleCount];
+                mWaveData = new double[BuffInouteSampleCount];
                 mPlayingTimer.Enabled = true;
             }
             else
@@ -1113,14 +1113,14 @@ namespace VirtualMicrophoneApplication
 
         private void PlayingTimer_Tick(object? sender, EventArgs e)
         {
-            if (mWaveData7 == null || mPlayer == IntPtr.Zero)
+            if (mWaveData == null || mPlayer == IntPtr.Zero)
             {
                 return;
             }
-            if (NativeAudio.ReadDisplayData(mPlayer, mWaveData7, mWaveData7.Length) == 0)
+            if (NativeAudio.ReadDisplayData(mPlayer, mWaveData, mWaveData.Length) == 0)
             {
-                mWaveformDisplay.Samples = mWaveData7;
-                mSpectrumDisplay.Samples = mWaveData7;
+                mWaveformDisplay.Samples = mWaveData;
+                mSpectrumDisplay.Samples = mWaveData;
                 mWaveformDisplay.Invalidate();
                 mSpectrumDisplay.Invalidate();
             }
@@ -1134,8 +1134,8 @@ namespace VirtualMicrophoneApplication
             }
             string fileName = mOpenFileDialog.FileName;
             mTextFileName.Text = fileName;
-            mLabel5.Text = string.Format(AppServices.GetInstance().GetResourceString(StringTable.GetString260()), AudioInfo.GetFileLength(fileName));
-            mLabel6.Text = string.Format(AppServices.GetInstance().GetResourceString(StringTable.GetString261()), AudioInfo.GetSampleRate(fileName), AudioInfo.GetChannelCount(fileName));
+            mLabelFileLength.Text = string.Format(AppServices.GetInstance().GetResourceString(StringTable.GetString260()), AudioInfo.GetFileLength(fileName));
+            mLabelFileFormat.Text = string.Format(AppServices.GetInstance().GetResourceString(StringTable.GetString261()), AudioInfo.GetSampleRate(fileName), AudioInfo.GetChannelCount(fileName));
         }
 
         private void TrackBarVolume_ValueChanged(object? sender, EventArgs e)
@@ -1165,7 +1165,7 @@ namespace VirtualMicrophoneApplication
 
         private void RemoveMonitorFFT()
         {
-            mWaveData7 = null;
+            mWaveData = null;
             mCurrentPosition = 0;
             mPositionDisplay.Text = string.Format(StringTable.GetString262(), 0, 0);
         }
@@ -1197,10 +1197,10 @@ namespace VirtualMicrophoneApplication
 
         private void SetToolMenuImages(ImageList imageList)
         {
-            mMenuItem3.Image = imageList.Images[0];
-            mMenuItem4.Image = imageList.Images[1];
-            mMenuItem5.Image = imageList.Images[2];
-            mMenuItem6.Image = imageList.Images[3];
+            mMenuItemCheckUpdate.Image = imageList.Images[0];
+            mMenuItemCheckPlayListUpdate.Image = imageList.Images[1];
+            mMenuItemPlaylistWeb.Image = imageList.Images[2];
+            mMenuItemMoreProducts.Image = imageList.Images[3];
         }
 
         private string GetWindowText()
@@ -1225,9 +1225,9 @@ namespace VirtualMicrophoneApplication
                 graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
                 graphics.FillEllipse(brush, 2, 2, 12, 12);
             }
-            mLabel7.Image = image;
-            mLabel7.ImageAlign = ContentAlignment.MiddleLeft;
-            mLabel7.TextAlign = ContentAlignment.MiddleRight;
+            mLabelDevice.Image = image;
+            mLabelDevice.ImageAlign = ContentAlignment.MiddleLeft;
+            mLabelDevice.TextAlign = ContentAlignment.MiddleRight;
         }
 
         private void ShowRegisterForm()
