@@ -18,12 +18,12 @@ namespace App.Startup
         private bool b_SegInit=false;	//显示段路径结构初始化与否
         private TextAlignment2 m_textAlignment=TextAlignment2.Left;	//文本对齐方式
         private bool m_isRounded;	//是否以圆角边围绘制背景
-        private bool m_isBackStyle;	//是否渐变填充背景
+        private bool m_isGradientFill;	//是否渐变填充背景
         private bool m_enableHighlight;	//是否显示高亮区域
         private bool m_smoothingModeAntiAlias;	//是否启用抗锯齿
         private bool m_isItalic;	//是否斜体
         private bool m_IsInit;	//是否处于初始化过程中
-        private int m_dockstyle = 1;	//框体样式
+        private int m_borderStyle = 1;	//框体样式
         private Color m_borderColor = Color.Gray;	//框体颜色
         private Color m_focusedBorderColor = Color.Cyan;	//框体获得焦点色
         private int m_rectRadius = 5;			//外框圆形轮廓的半径
@@ -99,7 +99,7 @@ namespace App.Startup
             mx = new System.Drawing.Drawing2D.Matrix();	//建立局方位移矩阵
             // Cached outlines are relative to the digit's top-left corner. Shifting by digitRect.X
             // and digitRect.Y places them in the right digit cell.
-            mx.Translate((float)digtRect.X, (float)digtRect.Y);//传入Digit矩形的位置信息
+            mx.Translate(digtRect.X, digtRect.Y);//传入Digit矩形的位置信息
             segPath.Transform(mx);//路径移形
             segBrush = new SolidBrush(segColor);//画刷色
 
@@ -1031,20 +1031,20 @@ namespace App.Startup
             //段间距不大于0.5时边距为1
             int margin = segInterval > 0.5 ? (int)(segInterval * 2f) : 1;
 
-            // jWagon is the number of leading cells left empty for right alignment. With CharCount
-            // 5 and Text "12", jWagon is 3, so the text occupies cells 3 and 4. When Text is as
-            // long as the cell count or longer, it is 0, and only the first CharCount characters
-            // show. Left alignment also shows only the first CharCount characters.
-            int jWagon = 0;
+            // blankCells is the number of leading cells left empty for right alignment. With
+            // CharCount 5 and Text "12", blankCells is 3, so the text occupies cells 3 and 4. When
+            // Text is as long as the cell count or longer, it is 0, and only the first CharCount
+            // characters show. Left alignment also shows only the first CharCount characters.
+            int blankCells = 0;
             if(m_textAlignment == TextAlignment2.Right)
 			{
 				if(Text.Length>=digitCount)
 				{
-                    jWagon = 0;
+                    blankCells = 0;
 				}
 				else
 				{
-					jWagon = digitCount - Text.Length;
+					blankCells = digitCount - Text.Length;
 				}
 			}	
             for (int i = 0; i < digitCount; i++)
@@ -1073,12 +1073,12 @@ namespace App.Startup
                 }
                 else
                 {
-					if(i>=jWagon)
+					if(i>=blankCells)
 					{
-                        // i - jWagon maps a cell back to its character index. Because i >= jWagon
-                        // and the cell count is at least the text length in this branch, the index
-                        // stays within Text.
-                        DrawDigit(g, digitRect,this.ForeColor, m_backColor, Text[i - jWagon], m_rateBevel, segWidth, segInterval);
+                        // i - blankCells maps a cell back to its character index. Because i >=
+                        // blankCells and the cell count is at least the text length in this branch,
+                        // the index stays within Text.
+                        DrawDigit(g, digitRect,this.ForeColor, m_backColor, Text[i - blankCells], m_rateBevel, segWidth, segInterval);
 					}
 					else
 					{
@@ -1099,7 +1099,7 @@ namespace App.Startup
             // Despite the name, both outputs are pixel sizes, not ratios. They are measured
             // against the digit width (half the control height). For a control 40 px tall with
             // ratios 0.2 and 0.05, that gives segWidth 4 and interval 1.
-            float digit_width = (float)base.ClientRectangle.Height * DIGIT_WIDTH_RATIO;
+            float digit_width = base.ClientRectangle.Height * DIGIT_WIDTH_RATIO;
 
             segRatio = digit_width * this.m_segWidthRatio;
             intervalRatio = digit_width * this.m_intervalRatio;
@@ -1234,7 +1234,7 @@ namespace App.Startup
             //绘制背景
             if (m_isRounded)
             {
-                DoDrawRichBackground(g, ret, m_rectRadius, m_backgroundColorOne, m_backgroundColorTwo, focusColor, m_dockstyle, m_isBackStyle, m_dockstyle != 0);
+                DoDrawRichBackground(g, ret, m_rectRadius, m_backgroundColorOne, m_backgroundColorTwo, focusColor, m_borderStyle, m_isGradientFill, m_borderStyle != 0);
             }
             else
             {
@@ -1244,7 +1244,7 @@ namespace App.Startup
                 {
                     return;
                 }
-                DoDrawRectBackground(g, ret,m_backgroundColorOne, m_backgroundColorTwo, focusColor, m_dockstyle, m_isBackStyle, m_dockstyle != 0);
+                DoDrawRectBackground(g, ret,m_backgroundColorOne, m_backgroundColorTwo, focusColor, m_borderStyle, m_isGradientFill, m_borderStyle != 0);
             }
         }
 
@@ -1395,11 +1395,11 @@ namespace App.Startup
         {
             get
             {
-                return m_dockstyle;
+                return m_borderStyle;
             }
             set
             {
-                if (m_dockstyle == value)
+                if (m_borderStyle == value)
                 {
                     return;
                 }
@@ -1408,7 +1408,7 @@ namespace App.Startup
                 // as the pen width in pixels.
                 if (value >= 0 && value <= 5)
                 {
-                    m_dockstyle = value;
+                    m_borderStyle = value;
                     if (!m_IsInit)	 
 					{
 						base.Invalidate();
@@ -1582,16 +1582,16 @@ namespace App.Startup
         {
             get
             {
-                return m_isBackStyle;
+                return m_isGradientFill;
             }
             set
             {
-                if (m_isBackStyle == value)
+                if (m_isGradientFill == value)
                 {
                     return;
                 }
 
-                m_isBackStyle = value;
+                m_isGradientFill = value;
 
                 if (!m_IsInit)	 
 				{
