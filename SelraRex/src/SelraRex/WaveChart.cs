@@ -374,7 +374,7 @@ namespace SelraRex
         /// Draws the flat centre line used when there is no data. hy is the vertical middle between
         /// the top and bottom margins.
         /// </summary>
-        int BackUpLine(System.Windows.Forms.PaintEventArgs e)
+        int DrawBaseline(System.Windows.Forms.PaintEventArgs e)
         {
             BackColor = Color.Black;
             // All geometry uses ClientRectangle, not the clip rectangle, so a partial invalidation
@@ -399,7 +399,7 @@ namespace SelraRex
         /// Paints the full grid of unlit meter cells in the dim colours. The sampling mode then
         /// draws lit cells over it.
         /// </summary>
-        int BackUpLine2(System.Windows.Forms.PaintEventArgs e)
+        int DrawGrid(System.Windows.Forms.PaintEventArgs e)
         {
             BackColor = Palette.BackgroundColor;
             System.Drawing.Rectangle rct = ClientRectangle;
@@ -409,8 +409,8 @@ namespace SelraRex
             int tickPerSpace = tps;
             int tickHeight = tpw;
             int tickSpacing = tpspc;
-            int tick_max = (int)Math.Round((float)height * MidPosition);
-            int tick_count_hi = (int)Math.Round((float)height * HighPosition);
+            int tick_max = (int)Math.Round(height * MidPosition);
+            int tick_count_hi = (int)Math.Round(height * HighPosition);
             // Guards against division by zero in the column and row counts below.
             if (tickPerSpace + tickSpacing == 0)
                 return 0;
@@ -480,7 +480,7 @@ namespace SelraRex
             // An all-zero or empty buffer always shows the baseline, even before the labels match.
             if (WavisZero())
             {
-                BackUpLine(e);
+                DrawBaseline(e);
                 return 0;
             }
 
@@ -526,11 +526,9 @@ namespace SelraRex
                         double[] dblpoint = new double[ilim];
                         for (i = 0; i < ilim; i++)
                         {
-                            int index_s = 0;
-                            index_s = i * iskip;
+                            int index_s = i * iskip;
 
                             double sp = 0;
-                            double sp2 = 0;
                             for (j = 0; j < iskip; j++)
                             {
                                 int index_d = index_s + j;
@@ -539,25 +537,20 @@ namespace SelraRex
                                 sp += posd * posd;
                             }
                             sp = sp / iskip;
-                            sp2 = Math.Sqrt(sp);
-                            dblpoint[i] = sp2;
+                            dblpoint[i] = Math.Sqrt(sp);
                         }
 
-                        if (ilim != 0 && ilim != 0)
+                        if (ilim != 0)
                         {
-                            float dbWPSp;
-                            Point[] pnts;
                             // Points are spread evenly over the width, and the last point is
                             // pinned to the right margin so rounding leaves no gap.
-                            dbWPSp = (float)width / (float)ilim;
+                            float dbWPSp = (float)width / ilim;
 
-                            pnts = new Point[ilim * 2];
+                            Point[] pnts = new Point[ilim * 2];
 
                             for (i = 0; i < ilim; i++)
                             {
-                                int index = i;
-                                int wnum = 0;
-                                wnum = (int)Math.Round((float)(i * dbWPSp)) + lef;
+                                int wnum = (int)Math.Round(i * dbWPSp) + lef;
 
                                 if (i == ilim - 1) wnum = width + lef;
 
@@ -567,7 +560,7 @@ namespace SelraRex
                                 int ii = (int)((1.0f - ddapoint) / 2.0f * height) + tcy;
 
                                 Point drawp = new Point(wnum, ii);
-                                pnts[index] = drawp;
+                                pnts[i] = drawp;
                             }
 
                             // The lower edge is stored in reverse order after the upper edge, so
@@ -575,8 +568,7 @@ namespace SelraRex
                             for (i = ilim - 1; i >= 0; i--)
                             {
                                 int index = ilim * 2 - 1 - i;
-                                int wnum = 0;
-                                wnum = (int)Math.Round((float)(i * dbWPSp)) + lef;
+                                int wnum = (int)Math.Round(i * dbWPSp) + lef;
                                 if (i == ilim - 1) wnum = width + lef;
 
                                 double ddapoint = dblpoint[i];
@@ -604,14 +596,14 @@ namespace SelraRex
 
                 }
             }
-            BackUpLine(e);
+            DrawBaseline(e);
            return 0;
         }
 
         int DrawSamplingMode(System.Windows.Forms.PaintEventArgs e)
         {
             // The empty meter grid is drawn first, so it shows even when no data is drawn.
-            BackUpLine2(e);
+            DrawGrid(e);
 
             if (WavisZero())
             {
@@ -638,8 +630,8 @@ namespace SelraRex
             int tickPerSpace = tps;
             int tickHeight = tpw;
             int tickSpacing = tpspc;
-            int tick_max = (int)Math.Round((float)height * MidPosition);
-            int tick_count_hi = (int)Math.Round((float)height * HighPosition);
+            int tick_max = (int)Math.Round(height * MidPosition);
+            int tick_count_hi = (int)Math.Round(height * HighPosition);
             if (tickPerSpace + tickSpacing == 0)
                 return 0;
             if (tickHeight + tickSpacing == 0)
@@ -689,7 +681,7 @@ namespace SelraRex
                 }
 
                 // Number of lit cells, from 0 to numTicksY, proportional to the clamped RMS level.
-                int nest = (int)Math.Floor((double)numTicksY * zsx);
+                int nest = (int)Math.Floor(numTicksY * zsx);
 
                 // peakLevels holds one falling mark per column. It drops by one cell per paint
                 // while it is above the current level, which is why the mark falls slowly.
@@ -699,8 +691,7 @@ namespace SelraRex
                     peakLevels[p] = rest - 1;
                     if (peakLevels[p] < 0) peakLevels[p] = 0;
                     {
-                        Rectangle recs;
-                        recs = new Rectangle();
+                        Rectangle recs = new Rectangle();
                         recs.X = offsetX + lef + p * (tickPerSpace + tickSpacing);
                         recs.Width = tickPerSpace;
                         // The mark is drawn at the cell index the stored value held before this
