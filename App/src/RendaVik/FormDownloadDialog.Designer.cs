@@ -84,31 +84,31 @@ namespace RendaVik
             // 
             // label1
             // 
-            resources.ApplyResources(this.label1, StringTable.GetString72()); ;
-            ((System.Windows.Forms.Control)this.label1).Name = StringTable.GetString72(); ;
+            resources.ApplyResources(this.label1, StringTable.GetString72());
+            this.label1.Name = StringTable.GetString72();
             // 
             // progressBar1
             // 
-            resources.ApplyResources(this.progressBar1, StringTable.GetString73()); ;
-            ((System.Windows.Forms.Control)this.progressBar1).Name = StringTable.GetString73(); ;
+            resources.ApplyResources(this.progressBar1, StringTable.GetString73());
+            this.progressBar1.Name = StringTable.GetString73();
             // 
             // label2
             // 
-            resources.ApplyResources(this.label2, StringTable.GetString74()); ;
-            ((System.Windows.Forms.Control)this.label2).Name = StringTable.GetString74(); ;
+            resources.ApplyResources(this.label2, StringTable.GetString74());
+            this.label2.Name = StringTable.GetString74();
             // 
             // buttonCancel
             // 
             this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            resources.ApplyResources(this.buttonCancel, StringTable.GetString75()); ;
-            ((System.Windows.Forms.Control)this.buttonCancel).Name = StringTable.GetString75(); ;
+            resources.ApplyResources(this.buttonCancel, StringTable.GetString75());
+            this.buttonCancel.Name = StringTable.GetString75();
             this.buttonCancel.UseVisualStyleBackColor = true;
             this.buttonCancel.Click += new System.EventHandler(buttonCancel_Click);
-            ((System.Windows.Forms.Control)this.buttonCancel).Paint += new System.Windows.Forms.PaintEventHandler(buttonCancel_Paint);
+            this.buttonCancel.Paint += new System.Windows.Forms.PaintEventHandler(buttonCancel_Paint);
             // 
-            // FormDownME
+            // FormDownloadDialog
             // 
-            resources.ApplyResources(this, StringTable.GetString76()); ;
+            resources.ApplyResources(this, StringTable.GetString76());
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.buttonCancel;
             this.Controls.Add(this.buttonCancel);
@@ -118,7 +118,7 @@ namespace RendaVik
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = StringTable.GetString77(); ;
+            this.Name = StringTable.GetString77();
             Load += new System.EventHandler(FormDownloadDialog_Load);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -195,7 +195,7 @@ namespace App.Startup
                 if (0 == OpenDevice(instance, StringTable.GetString63(), 0))
                 {
                     // Both the start and end positions are 0 seconds.
-                    if (0 == StartCapture(instance, (double)(0), (double)(0)))
+                    if (0 == StartCapture(instance, 0, 0))
                     {
                         return instance;
                     }
@@ -215,11 +215,10 @@ namespace App.Startup
         // !!! 返回0表示成功，否则返回出错步骤的错误值
         public static int ReleaseDevice(IntPtr instance)
         {
-            int result = 0;
             // Teardown runs stop, close, uninit, free, the reverse of CreateDevice. The first
             // nonzero result ends the chain and is returned. Later steps are then skipped,
             // including FreeTransferInstance.
-            result = StopCapture(instance);
+            int result = StopCapture(instance);
             if (0 == result)
             {
                 result = CloseDevice(instance);
