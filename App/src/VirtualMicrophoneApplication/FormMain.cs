@@ -612,7 +612,7 @@ namespace VirtualMicrophoneApplication
                                     retValue = NativeAudio.StartCapture(newPlayer, 0d, 0d);
                                     if (retValue == 0)
                                     {
-                                        // The handle is stored only after Play succeeds, so
+                                        // The handle is stored only after StartCapture succeeds, so
                                         // mPlayer never points at a half-set-up player. If a later
                                         // step fails, the steps that succeeded are undone and the
                                         // new handle is freed here.
@@ -635,26 +635,26 @@ namespace VirtualMicrophoneApplication
         {
             // With no stored player there is nothing to stop, so -1 is returned and StopPlay
             // reports it as an error code.
-            IntPtr newPlayer = mPlayer;
-            if (newPlayer == IntPtr.Zero)
+            IntPtr player = mPlayer;
+            if (player == IntPtr.Zero)
             {
                 return -1;
             }
-            int retValue = 0;
-            // Teardown runs in a fixed order: Stop, Close, ReleasePlayer, DestroyPlayer, then
-            // Reset. It halts at the first nonzero result and returns that code.
-            retValue = NativeAudio.StopCapture(newPlayer);
+            // Teardown runs in a fixed order: StopCapture, CloseDevice, UninitDevice,
+            // FreeTransferInstance, then ClearDeviceBuffer. It halts at the first nonzero result
+            // and returns that code.
+            int retValue = NativeAudio.StopCapture(player);
             if (retValue == 0)
             {
-                retValue = NativeAudio.CloseDevice(newPlayer);
+                retValue = NativeAudio.CloseDevice(player);
                 if (retValue == 0)
                 {
-                    retValue = NativeAudio.UninitDevice(newPlayer);
+                    retValue = NativeAudio.UninitDevice(player);
                     if (retValue == 0)
                     {
-                        // mPlayer is not cleared after DestroyPlayer, so it keeps the old handle
-                        // value until the next successful start replaces it.
-                        retValue = NativeAudio.FreeTransferInstance(newPlayer);
+                        // mPlayer is not cleared after FreeTransferInstance, so it keeps the old
+                        // handle value until the next successful start replaces it.
+                        retValue = NativeAudio.FreeTransferInstance(player);
                         if (retValue == 0)
                         {
                             retValue = NativeAudio.ClearDeviceBuffer();
@@ -715,22 +715,21 @@ namespace VirtualMicrophoneApplication
         {
             // This is the same teardown sequence as default mode, and it returns -1 when no player
             // handle is stored.
-            IntPtr newPlayer = mPlayer;
-            if (newPlayer == IntPtr.Zero)
+            IntPtr player = mPlayer;
+            if (player == IntPtr.Zero)
             {
                 return -1;
             }
-            int retValue = 0;
-            retValue = NativeAudio.StopCapture(newPlayer);
+            int retValue = NativeAudio.StopCapture(player);
             if (retValue == 0)
             {
-                retValue = NativeAudio.CloseDevice(newPlayer);
+                retValue = NativeAudio.CloseDevice(player);
                 if (retValue == 0)
                 {
-                    retValue = NativeAudio.UninitDevice(newPlayer);
+                    retValue = NativeAudio.UninitDevice(player);
                     if (retValue == 0)
                     {
-                        retValue = NativeAudio.FreeTransferInstance(newPlayer);
+                        retValue = NativeAudio.FreeTransferInstance(player);
                         if (retValue == 0)
                         {
                             retValue = NativeAudio.ClearDeviceBuffer();
