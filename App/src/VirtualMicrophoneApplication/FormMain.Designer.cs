@@ -119,7 +119,7 @@ namespace VirtualMicrophoneApplication
             this.mComboAudioPlayDevice = new ComboBox();
             this.mLocalFilePlayControl = new GroupBox();
             this.mLabelDefaultDeviceHint = new Label();
-            this.mByFileFilePlayControl = new GroupBox();
+            this.mScriptFilePlayControl = new GroupBox();
             this.mLabelFile = new Label();
             this.mTextFileName = new TextBox();
             this.mButtonBrowse = new Button();
@@ -271,12 +271,12 @@ namespace VirtualMicrophoneApplication
             this.mComboAudioPlayDevice.SelectedIndexChanged += new EventHandler(ComboAudioPlayDevice_SelectedIndexChanged);
             Place(this.mGroupBoxSource, this.mLocalFilePlayControl, 10, 55, 380, 105);
             Place(this.mLocalFilePlayControl, this.mLabelDefaultDeviceHint, 10, 25, 360, 70);
-            Place(this.mGroupBoxSource, this.mByFileFilePlayControl, 10, 55, 380, 105);
-            Place(this.mByFileFilePlayControl, this.mLabelFile, 10, 25, 75, 20);
-            Place(this.mByFileFilePlayControl, this.mTextFileName, 85, 22, 205, 24);
-            Place(this.mByFileFilePlayControl, this.mButtonBrowse, 295, 20, 75, 26);
-            Place(this.mByFileFilePlayControl, this.mLabelFileLength, 10, 55, 360, 20);
-            Place(this.mByFileFilePlayControl, this.mLabelFileFormat, 10, 78, 360, 20);
+            Place(this.mGroupBoxSource, this.mScriptFilePlayControl, 10, 55, 380, 105);
+            Place(this.mScriptFilePlayControl, this.mLabelFile, 10, 25, 75, 20);
+            Place(this.mScriptFilePlayControl, this.mTextFileName, 85, 22, 205, 24);
+            Place(this.mScriptFilePlayControl, this.mButtonBrowse, 295, 20, 75, 26);
+            Place(this.mScriptFilePlayControl, this.mLabelFileLength, 10, 55, 360, 20);
+            Place(this.mScriptFilePlayControl, this.mLabelFileFormat, 10, 78, 360, 20);
             this.mButtonBrowse.Click += new EventHandler(ButtonBrowse_Click);
             Place(this.mGroupBoxSource, this.mInputVirtualMicPlayControl, 10, 55, 380, 105);
             Place(this.mInputVirtualMicPlayControl, this.mLabelMonitorDevice, 10, 25, 100, 20);
@@ -337,7 +337,7 @@ namespace VirtualMicrophoneApplication
             resources.ApplyResources(this.mLabelPlayDevice, nameof(mLabelPlayDevice));
             resources.ApplyResources(this.mLocalFilePlayControl, nameof(mLocalFilePlayControl));
             resources.ApplyResources(this.mLabelDefaultDeviceHint, nameof(mLabelDefaultDeviceHint));
-            resources.ApplyResources(this.mByFileFilePlayControl, nameof(mByFileFilePlayControl));
+            resources.ApplyResources(this.mScriptFilePlayControl, nameof(mScriptFilePlayControl));
             resources.ApplyResources(this.mLabelFile, nameof(mLabelFile));
             resources.ApplyResources(this.mButtonBrowse, nameof(mButtonBrowse));
             resources.ApplyResources(this.mLabelFileLength, nameof(mLabelFileLength));

@@ -98,7 +98,7 @@ namespace VirtualMicrophoneApplication
         private ComboBox comboMonitorAudioDevice;
         private Label mLabelMonitorDevice;
         private Label mLabelMonitorDeviceHint;
-        private GroupBox mByFileFilePlayControl;
+        private GroupBox mScriptFilePlayControl;
         private Button mButtonBrowse;
         private TextBox mTextFileName;
         private Label mLabelFile;
@@ -222,11 +222,11 @@ namespace VirtualMicrophoneApplication
         private void InitAudioPlayDevice()
         {
             mComboAudioPlayDevice.Items.Clear();
-            string loaclString = AppServices.GetInstance().GetResourceString(StringTable.GetString172());
-            string loaclFileString = AppServices.GetInstance().GetResourceString(StringTable.GetString173());
+            string localString = AppServices.GetInstance().GetResourceString(StringTable.GetString172());
+            string localFileString = AppServices.GetInstance().GetResourceString(StringTable.GetString173());
             string netString = AppServices.GetInstance().GetResourceString(StringTable.GetString174());
-            mComboAudioPlayDevice.Items.Add(loaclString);
-            mComboAudioPlayDevice.Items.Add(loaclFileString);
+            mComboAudioPlayDevice.Items.Add(localString);
+            mComboAudioPlayDevice.Items.Add(localFileString);
             mComboAudioPlayDevice.Items.Add(netString);
             // Setting SelectedIndex may already fire the change handler. The explicit call below
             // keeps the mode in step either way.
@@ -244,25 +244,25 @@ namespace VirtualMicrophoneApplication
             if (selectType == ConnectionMode.ByLocaLFile)
             {
                 mLocalFilePlayControl.Visible = true;
-                mByFileFilePlayControl.Visible = false;
+                mScriptFilePlayControl.Visible = false;
                 mInputVirtualMicPlayControl.Visible = false;
             }
             else if (selectType == ConnectionMode.ByScriptFile)
             {
                 mLocalFilePlayControl.Visible = false;
-                mByFileFilePlayControl.Visible = true;
+                mScriptFilePlayControl.Visible = true;
                 mInputVirtualMicPlayControl.Visible = false;
             }
             else if (selectType == ConnectionMode.ByNetwork)
             {
                 mLocalFilePlayControl.Visible = false;
-                mByFileFilePlayControl.Visible = false;
+                mScriptFilePlayControl.Visible = false;
                 mInputVirtualMicPlayControl.Visible = true;
             }
             else
             {
                 mLocalFilePlayControl.Visible = true;
-                mByFileFilePlayControl.Visible = false;
+                mScriptFilePlayControl.Visible = false;
                 mInputVirtualMicPlayControl.Visible = false;
             }
             // The mode is stored after the panels are switched, and StopPlay later uses it to pick
@@ -491,9 +491,9 @@ namespace VirtualMicrophoneApplication
         {
             mOutputDevices.Clear();
 
-            // The argument 1 selects which device dictionary to read; the keys are device IDs and
+            // The state StatusActive selects which end points to read; the keys are device IDs and
             // the values are display names.
-            var outputDevices = DeviceRegistry.GetInstance().GetOutputEndPoints(1);
+            var outputDevices = DeviceRegistry.GetInstance().GetOutputEndPoints(DeviceRegistry.StatusActive);
             foreach (KeyValuePair<string/*device id*/, string /*name*/> item in outputDevices)
             {
                 string deviceID = item.Key;

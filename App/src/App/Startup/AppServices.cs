@@ -513,7 +513,7 @@ namespace App.Startup
             // endpoint name matches, and name then keeps the caller's value.
             if (ret == true)
             {
-                var endPoints = DeviceRegistry.GetInstance().GetInputEndPoints(1);
+                var endPoints = DeviceRegistry.GetInstance().GetInputEndPoints(DeviceRegistry.StatusActive);
                 foreach (KeyValuePair<string, string> endPoint in endPoints)
                 {
                     String deviceName = endPoint.Value;
