@@ -11,7 +11,7 @@ namespace VirtualMicrophoneApplication
 {
     public partial class FormMain : Form
     {
-        private static int BuffInouteSampleCount = (1024);
+        private static int BuffInouteSampleCount = 1024;
         private bool mFirstPaint = false;
         private string mWindowText = "";
         private long mLastScriptFileLastModificationDateTime = 0;
